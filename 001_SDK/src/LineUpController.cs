@@ -1,0 +1,101 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Food picker for one shop slot; the list is rebuilt on every show because the screen is cached.
+/// </summary>
+public class LineUpController : SSController
+{
+	public delegate void OnSelectFoodDelegate(SelfFood item);
+
+	public LineUpController.OnSelectFoodDelegate onSelectFood;
+
+	[SerializeField]
+	private GameObject m_FoodPrefab;
+
+	[SerializeField]
+	private UIGrid m_Grid;
+
+	private SelfTruck m_Data;
+
+	private string m_SlotId;
+
+	private List<LineUpFood> m_Foods = new List<LineUpFood>();
+
+	public override void Awake()
+	{
+		base.BgmType = Bgm.SAME;
+		base.BgmName = string.Empty;
+		base.IsCache = true;
+	}
+
+	public override void OnSet(object data)
+	{
+		this.m_SlotId = (string)data;
+		this.m_Data = SelfTruckLogic.Truck;
+		foreach (LineUpFood current in this.m_Foods)
+		{
+			// Detach before Destroy, which only takes effect at frame end, so Reposition does not
+			// lay out the dying entries.
+			current.transform.parent = null;
+			UnityEngine.Object.Destroy(current.gameObject);
+		}
+		this.m_Foods.Clear();
+		foreach (KeyValuePair<string, long> keyValuePair in this.m_Data.ListFood)
+		{
+			this.CreateFood(keyValuePair.Key, keyValuePair.Value);
+		}
+		this.m_Grid.Reposition();
+	}
+
+	public override IEnumerator OnStartWithoutSceneManager()
+	{
+		this.OnSet("1");
+		yield return null;
+		yield break;
+	}
+
+	private void OnCloseTap()
+	{
+		SoundManager.Instance.PlaySE("se-btn-close", 1f);
+		SceneManager.Instance.Close(false);
+	}
+
+	private void OnFoodTap(string id)
+	{
+		DataError dataError = SelfShopLogic.BringToSell(id, this.m_SlotId);
+		if (dataError == DataError.NONE)
+		{
+			if (this.onSelectFood != null)
+			{
+				// Reads the slot after BringToSell succeeds, so the callback gets the food now
+				// placed in it.
+				this.onSelectFood(SelfShopLogic.Shop.ListFood[this.m_SlotId]);
+			}
+		}
+		// Closes whether or not the sale setup succeeded; a failure shows nothing to the user.
+		SceneManager.Instance.Close(true);
+	}
+
+	private void CreateFood(string id, long quantity)
+	{
+		// Foods with zero stock get no entry.
+		if (quantity == 0L)
+		{
+			return;
+		}
+		GameObject gameObject = UnityEngine.Object.Instantiate(this.m_FoodPrefab) as GameObject;
+		gameObject.name = "LineUpFood" + id;
+		LineUpFood component = gameObject.GetComponent<LineUpFood>();
+		component.Set(id, quantity);
+		component.onSelectFood += new LineUpFood.OnSelectFoodDelegate(this.OnFoodTap);
+		gameObject.transform.parent = this.m_Grid.transform;
+		// Reset scale and position after parenting so the grid's own scale does not distort the
+		// entry.
+		gameObject.transform.localScale = Vector3.one;
+		gameObject.transform.localPosition = Vector3.zero;
+		this.m_Foods.Add(component);
+	}
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+
+/// <summary>
+/// Trucks up to the current car level count as unlocked.
+/// </summary>
+public class NoteCarPage : NotePage<StoreCarData>
+{
+	protected override bool IsUnlock(string id)
+	{
+		int idInt = int.Parse(id);
+		if(idInt <= SelfShopLogic.Shop.CarLevel)
+		{
+			return true;
+		}
+		return false;
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class TouchTestController : MonoBehaviour 
+{
+	private void OnTouch()
+	{
+		Debug.Log( Input.mousePosition );
+	}
+}
