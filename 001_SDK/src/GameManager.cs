@@ -57,6 +57,7 @@ public class GameManager : MonoBehaviour {
 
 	void OnEnable () {
 		SelfOrderLogic.onSpecialWillAppear += ShowPhoneSpecialPopUp;
+		EtceteraAndroid.localNotificationWasReceivedAtLaunchEvent += OnLocalNotificationWasReceivedAtLaunchEvent;
 	}
 	
 	void OnDisable () { }
@@ -121,7 +122,7 @@ public class GameManager : MonoBehaviour {
 	private IEnumerator IEShowPhoneSpecialPopUp () {
 		yield return new WaitForSeconds(DELAY_SPECIAL_APPEAR);
 		DataError error = SelfOrderLogic.CreateSpecial();
-		if (error == DataError.NoError && !SceneManager.Instance.IsSceneActiveOrInQueue(SceneName.ANIME)) {
+		if (error == DataError.NO_ERROR && !SceneManager.Instance.IsSceneActiveOrInQueue(SceneName.ANIME)) {
 			SceneManager.Instance.PopUp(SceneName.SPECIAL_PHONE);
 		}
 	}

@@ -42,7 +42,7 @@ public class GemStoreList : BillingList
 	{
 		GemStoreData gemStoreData = GemStore.GetDataById(id);
 		int gem = gemStoreData.Gem;
-		SelfCommonLogic.UpdateGem((long)gem);
+		SelfCommonLogic.UpdateGem(gem);
 		// Save before clearing the pending mark so the gems are stored first.
 		GameManager.Instance.Save();
 		PlayerPrefs.SetString(id, string.Empty);

@@ -66,7 +66,7 @@ public class LineUpController : SSController
 	private void OnFoodTap(string id)
 	{
 		DataError dataError = SelfShopLogic.BringToSell(id, this.m_SlotId);
-		if (dataError == DataError.NONE)
+		if (dataError == DataError.NO_ERROR)
 		{
 			if (this.onSelectFood != null)
 			{

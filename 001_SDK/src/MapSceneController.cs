@@ -943,7 +943,7 @@ public class MapSceneController : SSStateController<MState> {
 	public void Instant() {
 		int curGem, gemAmount;
 		var error = SelfMapLogic.GetGemToInstantFullBag(out curGem, out gemAmount);
-		if (error != DataError.NONE) {
+		if (error != DataError.NO_ERROR) {
 			PopUp.Notify(Global.L(error), "img-error");
 			return;
 		}
@@ -951,7 +951,7 @@ public class MapSceneController : SSStateController<MState> {
 		// the balance can change while the dialog is open.
 		PopUp.Confirm(Global.L("do you want to buy with gem", gemAmount), () => {
 			error = SelfMapLogic.InstantFullBag();
-			if (error != DataError.NONE) {
+			if (error != DataError.NO_ERROR) {
 				PopUp.ConfirmMapNoGem(Global.L(error), () => {
 					SceneManager.Instance.PopUp("GemStore");
 				});
@@ -973,12 +973,12 @@ public class MapSceneController : SSStateController<MState> {
 		// succeeds. Only when both succeed does the icon fly off.
 		var error = SelfMapLogic.RemoveMat(mat.MatId, 1);
 		
-		if (error == DataError.NONE)
+		if (error == DataError.NO_ERROR)
 		{
 			error = SelfTruckLogic.AddMat(mat.MatId, 1, true);
 		}
 		
-		if (error == DataError.NONE) {
+		if (error == DataError.NO_ERROR) {
 			mat.transform.parent = m_MatContainerTemp;
 			mat.collider.enabled = false;
 			mat.SetDepth(99);
@@ -1046,9 +1046,11 @@ public class MapSceneController : SSStateController<MState> {
 		string outMatId;
 		int quantity;
 		var error = SelfMapLogic.TakeGift(out outMatId, out quantity);
-		if (error == DataError.NONE) {
+		if (error == DataError.NO_ERROR) {
 			if (outMatId == Default.DEFAULT_GEM_ID) {
 				PopUp.NotifyGetGift(Global.L("you got gems", quantity));
+			} else if (outMatId == Default.DEFAULT_GOLD_ID) {
+				PopUp.NotifyGetGift(Global.L("you got gold", quantity));
 			} else {
 				var data = Mat.GetById(outMatId);
 				PopUp.NotifyGetGift(Global.L("you_got_materials", data.Name, quantity));

@@ -59,7 +59,7 @@ public class Moving : Fever {
 		if (m_Tween != null) {
 			// Converts the tweened width back to distance against the maximum: 64 of 128 shows
 			// half of DEFAULT_MAX_FEVER.
-			var	km	= m_Tween.value / FEVER_BAR_MAX * Default.DEFAULT_MAX_FEVER;
+			var	km	= (float)m_Tween.value / FEVER_BAR_MAX * Default.DEFAULT_MAX_FEVER;
 
 			m_LabelDistance.text = km.ToString("0.0") + "km / " + Default.DEFAULT_MAX_FEVER  +"km";
 		}

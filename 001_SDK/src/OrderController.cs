@@ -60,7 +60,7 @@ public class OrderController : SSController
 		// separate notification.
 		SceneManager.Instance.Close(false);
 		DataError dataError = SelfOrderLogic.FinishOrder(this.m_Data.SlotId);
-		if (dataError == DataError.Success)
+		if (dataError == DataError.NO_ERROR)
 		{
 			PopUp.NotifyOrderSold(Global.L("ORDER_SOLD"));
 		}
@@ -84,7 +84,7 @@ public class OrderController : SSController
 		{
 			// m_Data is read when the player confirms, not when Give Up was tapped.
 			DataError dataError = SelfOrderLogic.DeleteOrder(this.m_Data.SlotId);
-			if (dataError != DataError.Success)
+			if (dataError != DataError.NO_ERROR)
 			{
 				PopUp.Notify(Global.L(dataError), "img-error");
 			}

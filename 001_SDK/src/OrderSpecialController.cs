@@ -82,7 +82,7 @@ public class OrderSpecialController : SSController
 		SoundManager.Instance.PlaySE("seBtn", 1f);
 		SceneManager.Instance.Close(false);
 		DataError dataError = SelfOrderLogic.FinishSpecial();
-		if (dataError == DataError.Success)
+		if (dataError == DataError.NO_ERROR)
 		{
 			PopUp.NotifyOrderSold(Global.L("ORDER_SOLD"));
 		}

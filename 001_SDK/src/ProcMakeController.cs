@@ -96,7 +96,7 @@ public class ProcMakeController : SSController
         int gem;
         int time;
         DataError error = SelfProcLogic.GetGemToInstantMakeFood(ProcId, out time, out gem);
-        if(error != DataError.NONE)
+        if(error != DataError.NO_ERROR)
         {
             PopUp.Notify(Global.L(error), "img-error");
             return;
@@ -108,7 +108,7 @@ public class ProcMakeController : SSController
             // already sees it.
             m_InstantUsed = true;
             error = SelfProcLogic.InstantMakeFood(ProcId);
-            if(error != DataError.NONE)
+            if(error != DataError.NO_ERROR)
             {
                 PopUp.ConfirmProcNoGem(Global.L(error), delegate()
                 {
@@ -131,7 +131,7 @@ public class ProcMakeController : SSController
     {
         SelfRecipe recipe;
         DataError error = SelfProcLogic.MakeFood(Recipe.GetById(procId), out recipe);
-        if(error == DataError.NONE)
+        if(error == DataError.NO_ERROR)
         {
             m_FoodList.MakeFood(procId, recipe);
             m_InstantButton.SetActive(true);
@@ -153,7 +153,7 @@ public class ProcMakeController : SSController
         PopUp.ConfirmProcExtend(plusMessage, delegate()
         {
             DataError error = SelfProcLogic.LevelProcUp(procId);
-            if(error == DataError.NONE)
+            if(error == DataError.NO_ERROR)
             {
                 Reset();
             }

@@ -434,7 +434,7 @@ public class SettingController : SSController {
 
 		// GetBonus returns NONE only on the first claim, so gems are granted and the list rebuilt
 		// once per item.
-		if (result == DataError.NONE)
+		if (result == DataError.NO_ERROR)
 		{
 			SetRecommendList();	// execute only first tap
 

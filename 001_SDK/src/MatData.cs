@@ -1,0 +1,6 @@
+/// <summary>
+/// A material: id, name and description are all the game reads.
+/// </summary>
+public class MatData : BasicData
+{
+}

@@ -1,0 +1,33 @@
+// Stand-in for Unity's physics queries (engine not available here): there are no colliders to hit,
+// so a raycast finds nothing.
+namespace UnityEngine
+{
+	public struct Ray
+	{
+		public Ray(Vector3 origin, Vector3 direction)
+		{
+		}
+
+	}
+
+	public struct RaycastHit
+	{
+		private Collider m_Collider;
+
+		public Collider collider
+		{
+			get { return m_Collider; }
+		}
+
+	}
+
+	public static class Physics
+	{
+		public static bool Raycast(Ray ray, out RaycastHit hitInfo)
+		{
+			hitInfo = new RaycastHit();
+			return false;
+		}
+
+	}
+}

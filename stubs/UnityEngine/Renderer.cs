@@ -1,0 +1,34 @@
+// Stand-in for Unity's Renderer and Material (engine not available here): nothing is drawn; the
+// material keeps its texture.
+namespace UnityEngine
+{
+	public class Material : Object
+	{
+		public Texture mainTexture;
+	}
+
+	public class Renderer : Component
+	{
+		private Material m_Material;
+		private bool m_Enabled = true;
+
+		public bool enabled
+		{
+			get { return m_Enabled; }
+			set { m_Enabled = value; }
+		}
+
+		public Material material
+		{
+			get
+			{
+				if (m_Material == null)
+				{
+					m_Material = new Material();
+				}
+				return m_Material;
+			}
+			set { m_Material = value; }
+		}
+	}
+}

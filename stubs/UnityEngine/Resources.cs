@@ -1,0 +1,25 @@
+// Stand-in for Unity's Resources (engine not available here): textures from <data>/<path>.png,
+// a blank placeholder texture when the file is missing.
+using System.IO;
+
+namespace UnityEngine
+{
+	public static class Resources
+	{
+		public static Object Load(string path)
+		{
+			Texture2D texture = new Texture2D(2, 2);
+			texture.name = Path.GetFileName(path);
+			string file = Path.Combine(Application.streamingAssetsPath, path + ".png");
+			if (File.Exists(file))
+			{
+				texture.LoadImage(File.ReadAllBytes(file));
+			}
+			return texture;
+		}
+
+		public static void UnloadUnusedAssets()
+		{
+		}
+	}
+}
