@@ -229,7 +229,8 @@ public static class Program
 	}
 
 	/// <summary>
-	/// The open scenes, and the text of the labels that a player sees in them.
+	/// The open scenes, the text of the labels that a player sees in them, and their plain objects
+	/// that are shown.
 	/// </summary>
 	static void Show()
 	{
@@ -242,6 +243,16 @@ public static class Program
 				if (label.gameObject.activeInHierarchy && !string.IsNullOrEmpty(label.text)) {
 					Console.WriteLine("  " + label.name + ": " + label.text.Replace("\n", " / "));
 				}
+			}
+			// Plain objects of the scene that the game shows or hides, such as a badge.
+			var shown = new List<string>();
+			foreach (Transform child in root.transform) {
+				if (child.gameObject.activeSelf && child.GetComponentsInChildren<MonoBehaviour>(true).Length == 0) {
+					shown.Add(child.name);
+				}
+			}
+			if (shown.Count > 0) {
+				Console.WriteLine("  shown: " + string.Join(", ", shown));
 			}
 		}
 	}

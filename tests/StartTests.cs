@@ -28,4 +28,46 @@ public class StartTests
 			Assert.Matches(@"> tap Top OnStartTap[^>]*> show\s+\[Menu\][\s\S]*\[Shop\]", output);
 		}
 	}
+
+	[Fact]
+	public void ProgressSavedOnPauseComesBackOnTheNextStart()
+	{
+		// Gold that the shop left waiting is taken into the wallet at the start.
+		using (var run = GameRun.AfterTutorial("common_data", "{\"gold\":1000,\"gem\":10,\"waiting_gold\":[50]}")) {
+			run.PlayUntilKilled("pause");
+			string output = run.Play("tap Top OnStartTap", "show");
+
+			Assert.Contains("m_LabelGold: 1,050", output);
+		}
+	}
+
+	[Fact]
+	public void TheMenuStaysOverTheScreensWithTheWalletAndTheNotebookBadge()
+	{
+		// A notebook whose materials book has something new.
+		using (var run = GameRun.AfterTutorial("note_data", "{\"list_new\":[true,false,false,false,false,false],\"list_achievement\":{}}")) {
+			string output = run.Play("tap Top OnStartTap", "screen Map", "show");
+
+			Assert.Matches(@"> show\s+\[Menu\]\s+m_LabelGold: 1,000\s+m_LabelGem: 10\s+shown: [^\n]*m_NoteNew", output);
+			Assert.Matches(@"> screen Map[^>]*> show[^>]*\[Map\]", output);
+			Assert.DoesNotContain("[Shop]", output.Substring(output.IndexOf("> screen Map")));
+		}
+	}
+
+	[Fact]
+	public void NoticesAndConfirmsOpenOverTheScreenAndClose()
+	{
+		using (var run = GameRun.AfterTutorial()) {
+			string output = run.Play("tap Top OnStartTap", "screen Map", "tap Map OnInstantTap", "show", "tap Notify OnOkTap",
+				"tap Map OnCollectTap", "tap Map OnInstantTap", "show", "tap Confirm OnOkTap", "show");
+
+			Assert.Matches(@"OnInstantTap[^>]*> show[^>]*\[Map\][^>]*\[Notify\]\s+m_Label: [^\n]+", output);
+			string afterCollect = output.Substring(output.IndexOf("OnCollectTap"));
+			Assert.Matches(@"> show[^>]*\[Confirm\]\s+m_Label: [^\n]*gem", afterCollect);
+			string afterOk = output.Substring(output.IndexOf("> tap Confirm OnOkTap"));
+			Assert.DoesNotContain("[Confirm]", afterOk);
+			Assert.DoesNotContain("[Notify]", afterOk);
+			Assert.Matches(@"m_LabelGem: [0-9](?!0)", afterOk);
+		}
+	}
 }
