@@ -117,7 +117,8 @@ public static class Program
 			Create("TestData", typeof(TestData));
 			Create("TestLinq", typeof(TestLinq));
 			Create("LinqRunTest", typeof(LinqRunTest));
-			Create("AnimDebug", typeof(AnimDebug));
+			// The panel plays the Animation that its scene object carries.
+			Create("AnimDebug", typeof(AnimDebug)).AddComponent<Animation>();
 			Create("TouchTestController", typeof(TouchTestController));
 		}
 	}
@@ -155,7 +156,7 @@ public static class Program
 				TypeText(words);
 				break;
 			case "click":
-				Engine.ClickButton(string.Join(" ", words.GetRange(1, words.Count - 1)));
+				Click(words.GetRange(1, words.Count - 1));
 				break;
 			case "wait":
 				seconds = double.Parse(words[1], CultureInfo.InvariantCulture);
@@ -203,6 +204,19 @@ public static class Program
 		if (go != null) {
 			go.SendMessage(words[2], words.Count > 3 ? words[3] : null);
 		}
+	}
+
+	// "click CAPTION #N" clicks the Nth button bearing that caption (debug panels share some).
+	static void Click(List<string> words)
+	{
+		int nth;
+		string last = words[words.Count - 1];
+		if (words.Count > 1 && last.StartsWith("#") && int.TryParse(last.Substring(1), out nth)) {
+			words.RemoveAt(words.Count - 1);
+		} else {
+			nth = 1;
+		}
+		Engine.ClickButton(string.Join(" ", words), nth);
 	}
 
 	static void TypeText(List<string> words)

@@ -4,8 +4,9 @@ using UnityEngine;
 
 /// <summary>
 /// Gets the map under the player for MapSceneController. GetLocation asks the phone's map view
-/// (SSMapView) where it is and hands the position, then the place, to MapSceneController, whose
-/// OnGetLocationSuccess asks for the map (GetMap). GetMap loads the LanvaRex tiles around the
+/// (SSMapView) where it is and hands the position, then the place (the check-in), to
+/// MapSceneController, whose OnGetLocationSuccess asks for the map (GetMap); on a trip only the
+/// position. GetMap loads the LanvaRex tiles around the
 /// position, shows them, joins them into one picture in mapCombine, keeps that picture in
 /// persistentDataPath (MapSceneController.MAP_MERGE, what SetPreviousMap shows later) and reports
 /// it to OnLoadMapSuccess. MapSceneController.Start moves this object under GameManager, so the
@@ -55,6 +56,13 @@ public class LanvaRexController : MonoBehaviour {
 		m_Latitude = view.Latitude;
 		m_Longitude = view.Longitude;
 		scene.OnGetLocationSuccess(m_Latitude, m_Longitude);
+
+		// On a trip the map only shows where the phone is (the check-in button is hidden then):
+		// the place is no check-in, so it adds nothing to the meter and says nothing of moving.
+		if (SelfMoveLogic.IsFeverNow()) {
+			cityLabel.text = view.City;
+			yield break;
+		}
 
 		if (string.IsNullOrEmpty(view.City)) {
 			scene.SendMessage("OnGetLocationInfoFail", "no place for this location");

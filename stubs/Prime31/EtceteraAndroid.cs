@@ -57,6 +57,7 @@ public static class EtceteraAndroid
 	public static void cancelAllNotifications()
 	{
 		m_Scheduled.Clear();
+		Console.WriteLine("reminders cancelled");
 	}
 
 	// For the host: the phone's user taps the Nth scheduled reminder (1-based), which opens the game

@@ -1,5 +1,7 @@
 // Stand-in for Unity's legacy Animation (engine not available here): there are no clips, so it only
-// keeps whether (and which clip) is playing until Stop.
+// keeps whether (and which clip) is playing until Stop, and prints what starts playing.
+using System;
+
 namespace UnityEngine
 {
 	public class Animation : Behaviour
@@ -16,6 +18,7 @@ namespace UnityEngine
 		{
 			m_Playing = true;
 			m_Clip = animation;
+			Console.WriteLine("animation: " + name + " plays" + (animation == "" ? "" : " " + animation));
 			return true;
 		}
 

@@ -28,7 +28,10 @@ namespace UnityEngine
 		private static readonly List<MonoBehaviour> s_Behaviours = new List<MonoBehaviour>();
 		internal static readonly List<Coroutine> s_Coroutines = new List<Coroutine>();
 		private static readonly List<Object> s_Destroys = new List<Object>();
-		private static readonly List<string> s_Clicks = new List<string>();
+		// Clicked captions, each with which of the buttons bearing it answers (1: the first drawn).
+		private static readonly List<KeyValuePair<string, int>> s_Clicks = new List<KeyValuePair<string, int>>();
+		// How many buttons of each caption were drawn so far in this frame's OnGUI.
+		private static readonly Dictionary<string, int> s_Drawn = new Dictionary<string, int>();
 		// While a scene, clone or placeholder component is being built, Awake waits for the batch.
 		private static int s_BatchDepth;
 		private static readonly List<MonoBehaviour> s_Batch = new List<MonoBehaviour>();
@@ -56,9 +59,14 @@ namespace UnityEngine
 		}
 
 		/// <summary>One frame: Start, Update, coroutines and Invoke timers, LateUpdate, OnGUI,
-		/// end-of-frame coroutines, then the deferred Destroys.</summary>
+		/// end-of-frame coroutines, then the deferred Destroys. While the application is paused no
+		/// frame runs, as a phone runs none for an app in the background.</summary>
 		public static void RunFrame()
 		{
+			if (s_Paused)
+			{
+				return;
+			}
 			Time.NextFrame();
 			for (int pass = 0; pass < 10 && StartPending(); pass++)
 			{
@@ -73,6 +81,7 @@ namespace UnityEngine
 			}
 			RunInvokes();
 			CallAll("LateUpdate");
+			s_Drawn.Clear();
 			CallAll("OnGUI");
 			foreach (Coroutine c in s_Coroutines.ToArray())
 			{
@@ -89,11 +98,19 @@ namespace UnityEngine
 		/// <summary>The next GUI.Button / GUILayout.Button with this caption answers true once.</summary>
 		public static void ClickButton(string caption)
 		{
-			s_Clicks.Add(caption);
+			ClickButton(caption, 1);
+		}
+
+		/// <summary>The nth button with this caption drawn in a frame answers true once: panels may
+		/// share a caption, and they draw in the order their objects were made.</summary>
+		public static void ClickButton(string caption, int nth)
+		{
+			s_Clicks.Add(new KeyValuePair<string, int>(caption, nth));
 		}
 
 		public static void ApplicationPause(bool pause)
 		{
+			s_Paused = pause;
 			foreach (MonoBehaviour mb in s_Behaviours.ToArray())
 			{
 				if (!mb.m_IsDestroyed && mb.m_AwakeCalled && mb.gameObject.activeInHierarchy)
@@ -102,6 +119,8 @@ namespace UnityEngine
 				}
 			}
 		}
+
+		private static bool s_Paused;
 
 		public static void ApplicationQuit()
 		{
@@ -176,9 +195,14 @@ namespace UnityEngine
 			return due.Length > 0;
 		}
 
+		// The caption as the player reads it: blank lines around it (a taller button) don't count.
 		internal static bool TakeClick(string caption)
 		{
-			return s_Clicks.Remove(caption);
+			caption = caption.Trim();
+			int drawn;
+			s_Drawn.TryGetValue(caption, out drawn);
+			s_Drawn[caption] = ++drawn;
+			return s_Clicks.Remove(new KeyValuePair<string, int>(caption, drawn));
 		}
 
 		// ---- objects ----
@@ -847,13 +871,55 @@ namespace UnityEngine
 				return null;
 			}
 			BeginBatch();
-			Component c = AddComponent(go, type);
+			Component c = AddComponent(go, SceneType(go, type));
 			if (c != null)
 			{
 				Fill(c, new List<Type>());
 			}
 			EndBatch(true);
 			return c;
+		}
+
+		// The kind of component that scene content would hold where a placeholder is asked for type.
+		private static Type SceneType(GameObject go, Type type)
+		{
+			// A prefab named after its kind (m_PrefabBack, asked for a Fever) holds that kind.
+			string name = go.name.Replace("(Clone)", "");
+			for (int i = name.Length - 1; i > 0; i--)
+			{
+				Type named = char.IsUpper(name[i]) ? FindType(name.Substring(i)) : null;
+				if (named != null && type.IsAssignableFrom(named))
+				{
+					return named;
+				}
+			}
+			// A scene whose controller specializes one of the game's own (GemStoreController :
+			// BillingController) holds its own kind of the parts where the game has one: asked there
+			// for a BillingList or a BillingItem, a placeholder gives a GemStoreList or a GemStoreItem.
+			Transform root = go.transform;
+			while ((object)root.parent != null)
+			{
+				root = root.parent;
+			}
+			foreach (Component c in root.gameObject.m_Components)
+			{
+				Type own = c.GetType();
+				Type basis = own.BaseType;
+				if (!(c is MonoBehaviour) || basis.Assembly == typeof(Engine).Assembly || !own.Name.EndsWith("Controller") || !basis.Name.EndsWith("Controller"))
+				{
+					continue;
+				}
+				string basisName = basis.Name.Substring(0, basis.Name.Length - "Controller".Length);
+				if (basisName.Length > 0 && type.Name.StartsWith(basisName))
+				{
+					Type kind = FindType(own.Name.Substring(0, own.Name.Length - "Controller".Length) + type.Name.Substring(basisName.Length));
+					if (kind != null && type.IsAssignableFrom(kind))
+					{
+						return kind;
+					}
+				}
+			}
+			return type;
 		}
 
 		private static void Fill(Component c, List<Type> filling)
@@ -918,7 +984,7 @@ namespace UnityEngine
 			{
 				return null;
 			}
-			Component c = AddComponent(go, type);
+			Component c = AddComponent(go, SceneType(go, type));
 			// A type already being filled above (or too deep) keeps its own fields empty.
 			if (c != null && !filling.Contains(type) && filling.Count < FILL_DEPTH)
 			{
