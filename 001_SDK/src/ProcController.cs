@@ -167,6 +167,8 @@ public class ProcController : SSController {
 		SoundManager.Instance.PlaySE("seBtn");
 		EventManager.ShakeMenuShop();
 		SetFoods();
+		// All the kitchen's food is in the truck: the tutorial's wait for it (step 19) is done.
+		if (m_Foods.Count == 0) SSTutorialManager.Instance.NextState(20);
 	}
 
 	private void OnFoodDone(string procId, SelfRecipe recipe) {

@@ -4,7 +4,9 @@ using UnityEngine;
 /// The tutorial popup: shows the talks of SSTutorialManager's current guide one at a time (each
 /// talk is a localization key), the next one on each tap; the tap on the last one closes the popup
 /// and moves the walk on. When the game moves the walk on by itself, the open popup follows: it
-/// starts the new guide's talks, or closes when the step is no longer a guide.
+/// starts the new guide's talks, or closes when the step is no longer a guide. The scene manager
+/// closes the top popup, so while another popup covers this one (a touch cannot reach it then)
+/// taps are ignored and the closing waits until it is uncovered.
 /// </summary>
 public class SSTutorialController : SSController {
 
@@ -13,6 +15,7 @@ public class SSTutorialController : SSController {
 
 	private GuideStateData m_Guide;
 	private int m_TalkIndex;
+	private bool m_IsCovered;
 
 	public override void Awake () {
 		BgmType = Bgm.SAME;
@@ -21,24 +24,32 @@ public class SSTutorialController : SSController {
 	}
 
 	public override void OnSet (object data) {
+		m_IsCovered = false;
 		Show(CurrentGuide());
+	}
+
+	public override void OnFocusLost () {
+		m_IsCovered = true;
+	}
+
+	public override void OnFocusBack () {
+		m_IsCovered = false;
 	}
 
 	void Update () {
 		GuideStateData guide = CurrentGuide();
-		if (guide == m_Guide) {
-			return;
-		}
 		if (guide == null) {
 			m_Guide = null;
-			SSSceneManager.Instance.Close();
-		} else {
+			if (!m_IsCovered) {
+				SSSceneManager.Instance.Close();
+			}
+		} else if (guide != m_Guide) {
 			Show(guide);
 		}
 	}
 
 	private void OnNextTap () {
-		if (m_Guide == null) {
+		if (m_Guide == null || m_IsCovered) {
 			return;
 		}
 		m_TalkIndex++;

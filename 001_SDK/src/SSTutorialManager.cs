@@ -153,7 +153,6 @@ public class SSTutorialManager : MonoBehaviour {
 		m_Index = index;
 		SSStateData state = m_States[index];
 		m_WaitObjectName = (state is GuideStateData) ? null : ObjectNameOf(state.Type);
-		ShowState();
 	}
 
 	private void LeaveState () {
@@ -172,7 +171,9 @@ public class SSTutorialManager : MonoBehaviour {
 	/// <summary>
 	/// Opens the guide's popup when it is not open (a screen change closes every popup), or adds
 	/// the wait to its object once that is shown (again, if its scene was destroyed meanwhile).
-	/// An open popup follows the current guide by itself.
+	/// An open popup follows the current guide by itself. Run from Update only, so that a step
+	/// entered inside a tap shows after that tap's own popups have opened or closed (the scene
+	/// manager closes the top popup).
 	/// </summary>
 	private void ShowState () {
 		SSTutorialSceneManager sceneManager = SSTutorialSceneManager.Instance;
