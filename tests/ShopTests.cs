@@ -32,16 +32,17 @@ public class ShopTests
 	[Fact]
 	public void CustomersBuyTheFoodOnSaleAndItsGoldGoesToTheWallet()
 	{
-		// A truck with two slots selling Flat Bread, ready in three seconds (two of slot 1's, then
-		// its third two seconds later), and a Fish Rice Bowl in the truck.
+		// A truck with two slots selling Flat Bread, ready in six seconds (after the start has
+		// loaded its screens; two of slot 1's, then its third two seconds later), and a Fish Rice
+		// Bowl in the truck.
 		string shop = "{\"level\":2,\"neko_level\":1,\"waiting_gold\":0,\"total_gold\":0,\"list_food\":"
-			+ "{\"1\":{\"id\":\"1\",\"remain_time\":[3,0,2]},\"2\":{\"id\":\"1\",\"remain_time\":[3]}}}";
+			+ "{\"1\":{\"id\":\"1\",\"remain_time\":[6,0,2]},\"2\":{\"id\":\"1\",\"remain_time\":[6]}}}";
 		using (var run = GameRun.AfterTutorial("truck_data", Truck("", "\"4\":1"), "shop_data", shop)) {
-			string output = run.Play("tap Top OnStartTap", "wait 4", "show", "tap Customer1 OnClick", "tap Shop OnGoldTap", "show",
+			string output = run.Play("tap Top OnStartTap", "wait 7", "show", "tap Customer1 OnClick", "tap Shop OnGoldTap", "show",
 				"tap ShopSlot2 OnClick", "tap LineUpFood4 OnTap", "tap Customer2 OnClick", "show", "tap Notify OnOkTap",
 				"pause", "wait 3", "resume", "wait 1", "show");
 
-			Assert.Matches(@"> wait 4\s+> show[^>]*ShopSlot1: Flat Bread 3\s+ShopSlot2: Flat Bread 1[^>]*Customer2: Flat Bread 11", output);
+			Assert.Matches(@"> wait 7\s+> show[^>]*ShopSlot1: Flat Bread 3\s+ShopSlot2: Flat Bread 1[^>]*Customer2: Flat Bread 11", output);
 			Assert.Matches(@"m_LabelGold: 1,011[^>]*ShopSlot1: Flat Bread 2", After(output, "OnGoldTap"));
 			// Slot 2's food was replaced: its customer is refused and no gold comes.
 			string afterChange = After(output, "tap Customer2 OnClick");
