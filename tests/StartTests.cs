@@ -55,19 +55,19 @@ public class StartTests
 	}
 
 	[Fact]
-	public void NoticesAndConfirmsOpenOverTheScreenAndClose()
+	public void ANoticeClosesOnOkAndAConfirmClosesOnCancelWithoutItsAction()
 	{
 		using (var run = GameRun.AfterTutorial()) {
-			string output = run.Play("tap Top OnStartTap", "screen Map", "tap Map OnInstantTap", "show", "tap Notify OnOkTap",
-				"tap Map OnCollectTap", "tap Map OnInstantTap", "show", "tap Confirm OnOkTap", "show");
+			string output = run.Play("tap Top OnStartTap", "screen Map", "tap Notify OnOkTap", "tap Map OnInstantTap", "tap Notify OnOkTap", "show",
+				"tap Map OnCollectTap", "tap Map OnInstantTap", "tap Confirm OnCancelTap", "show");
 
-			Assert.Matches(@"OnInstantTap[^>]*> show[^>]*\[Map\][^>]*\[Notify\]\s+m_Label: [^\n]+", output);
-			string afterCollect = output.Substring(output.IndexOf("OnCollectTap"));
-			Assert.Matches(@"> show[^>]*\[Confirm\]\s+m_Label: [^\n]*gem", afterCollect);
-			string afterOk = output.Substring(output.IndexOf("> tap Confirm OnOkTap"));
-			Assert.DoesNotContain("[Confirm]", afterOk);
-			Assert.DoesNotContain("[Notify]", afterOk);
-			Assert.Matches(@"m_LabelGem: [0-9](?!0)", afterOk);
+			string afterNotify = output.Substring(output.IndexOf("> tap Map OnInstantTap"));
+			Assert.Matches(@"> show\s+\[Menu\][^>]*\[Map\]", afterNotify);
+			Assert.DoesNotContain("[Notify]", afterNotify);
+			string afterCancel = output.Substring(output.IndexOf("> tap Confirm OnCancelTap"));
+			Assert.DoesNotContain("[Confirm]", afterCancel);
+			Assert.Contains("m_LabelGem: 10", afterCancel);
+			Assert.Contains("m_TimeLabel", afterCancel);
 		}
 	}
 }
