@@ -62,7 +62,10 @@ public class GameRun : IDisposable
 				output.Append(process.StandardOutput.ReadToEnd());
 			}
 			process.WaitForExit();
-			return output.ToString();
+			// The map key's answer comes over the network whenever it comes, so its log line may fall
+			// between a command and what that command printed; it is left out (the map's tiles show
+			// that the key came).
+			return output.ToString().Replace("log: LanvaRex key received\n", "");
 		}
 	}
 

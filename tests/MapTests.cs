@@ -179,8 +179,7 @@ public class MapTests
 		using (var run = GameRun.AfterTutorial()) {
 			var output = run.Play("gps 35.68 139.76 Tokyo \"1-1 Chiyoda\"", "tap Top OnStartTap", "screen Map", "wait 3.5");
 
-			Assert.Contains("log: LanvaRex key received", output);
-			// Two rows of three 256-pixel tiles, kept as a PNG under persistentDataPath.
+			// The key came: two rows of three 256-pixel tiles, kept as a PNG under persistentDataPath.
 			var merged = File.ReadAllBytes(Path.Combine(run.SaveDir, "MapMerge"));
 			Assert.Equal(768, BigEndian(merged, 16));
 			Assert.Equal(512, BigEndian(merged, 20));
