@@ -63,9 +63,10 @@ public class GameRun : IDisposable
 			}
 			process.WaitForExit();
 			// The map key's answer comes over the network whenever it comes, so its log line may fall
-			// between a command and what that command printed; it is left out (the map's tiles show
-			// that the key came).
-			return output.ToString().Replace("log: LanvaRex key received\n", "");
+			// between a command and what that command printed; it is moved to the end.
+			const string keyLine = "log: LanvaRex key received\n";
+			string played = output.ToString();
+			return played.Contains(keyLine) ? played.Replace(keyLine, "") + keyLine : played;
 		}
 	}
 

@@ -179,7 +179,8 @@ public class MapTests
 		using (var run = GameRun.AfterTutorial()) {
 			var output = run.Play("gps 35.68 139.76 Tokyo \"1-1 Chiyoda\"", "tap Top OnStartTap", "screen Map", "wait 3.5");
 
-			// The key came: two rows of three 256-pixel tiles, kept as a PNG under persistentDataPath.
+			Assert.Contains("log: LanvaRex key received", output);
+			// Two rows of three 256-pixel tiles, kept as a PNG under persistentDataPath.
 			var merged = File.ReadAllBytes(Path.Combine(run.SaveDir, "MapMerge"));
 			Assert.Equal(768, BigEndian(merged, 16));
 			Assert.Equal(512, BigEndian(merged, 20));
@@ -213,7 +214,8 @@ public class MapTests
 			} else {
 				Assert.Equal(int.Parse(prize.Groups[4].Value), Total(Saved(run, "truck_data").GetProperty("list_mat")));
 			}
-			Assert.Equal(60, map.GetProperty("gift").GetProperty("remain_time").GetInt32());
+			// The next gift is due in a minute (a second may have ticked before the quit).
+			Assert.InRange(map.GetProperty("gift").GetProperty("remain_time").GetInt32(), 59, 60);
 			Assert.NotEqual("", map.GetProperty("gift").GetProperty("user_name").GetString());
 		}
 	}
