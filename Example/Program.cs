@@ -37,6 +37,7 @@ public static class Program
 		}
 		Environment.SetEnvironmentVariable("WWW_HOST_MAP", string.Join(";", hosts));
 
+		Engine.SceneLoading = PutSceneContent;
 		LoadFirstScene(debugPanels);
 
 		var lines = new BlockingCollection<string>();
@@ -123,6 +124,88 @@ public static class Program
 		}
 	}
 
+	/// <summary>
+	/// What the scene files hold that the game's code finds by name or by component, with no field
+	/// to lead to it: put into each scene while it loads, before its objects wake. A button sends its
+	/// message to the scene's controller when it is clicked.
+	/// </summary>
+	static void PutSceneContent(GameObject root)
+	{
+		switch (root.name) {
+		case "Menu":
+			Transform tabs = root.transform.FindChild("m_TabMenu");
+			foreach (var screen in new[] { "Map", "Shop", "Proc", "Store", "Note" }) {
+				var tab = Child(tabs, "Tab " + screen);
+				tab.AddComponent<BoxCollider>();
+				var menuTab = tab.AddComponent<MenuTab>();
+				SetField(menuTab, "m_Sprite", tab.AddComponent<UISprite>());
+				SetField(menuTab, "m_TabName", screen);
+			}
+			break;
+		case "Map":
+			Button(root, "m_ButtonCollect", "Button Collect", "OnCollectTap");
+			Button(root, "m_ButtonInstant", "Button Instant", "OnInstantTap");
+			break;
+		case "Confirm":
+			Button(root, null, "Button Ok", "OnOkTap");
+			break;
+		case "ProcMake":
+			Button(root, null, "Button Make", "Make");
+			Button(root, "m_InstantButton", "Button Instant", "OnInstantTap");
+			Button(root, null, "Button Close", "OnCloseTap");
+			break;
+		case "Setting":
+			Child(root.transform, "Share").AddComponent<SettingShareController>();
+			break;
+		case "ProfileSetting":
+			root.AddComponent<ImagePicker>();
+			Transform list = root.transform.FindChild("listController");
+			for (int i = 1; i <= 10; i++) {
+				var item = Child(list, "avatar" + i);
+				Child(item.transform, "Texture").AddComponent<UITexture>();
+				item.AddComponent<ProfileSettingListItem>();
+			}
+			break;
+		case "NoteMat":
+			PagePrefab(root).GetComponent<NoteMatPage>();
+			break;
+		case "NoteFood":
+			PagePrefab(root).GetComponent<NoteFoodPage>();
+			break;
+		case "NoteProc":
+			PagePrefab(root).GetComponent<NoteProcPage>();
+			break;
+		case "NoteCar":
+			PagePrefab(root).GetComponent<NoteCarPage>();
+			break;
+		}
+	}
+
+	static GameObject Child(Transform parent, string name)
+	{
+		var go = new GameObject(name);
+		go.transform.parent = parent;
+		return go;
+	}
+
+	// The object that a controller's field holds is renamed as the scene names it; with no field,
+	// a new object.
+	static void Button(GameObject root, string field, string name, string message)
+	{
+		var go = field == null ? Child(root.transform, name) : root.transform.FindChild(field).gameObject;
+		go.name = name;
+		var button = go.AddComponent<UIButtonMessage>();
+		button.target = root;
+		button.functionName = message;
+	}
+
+	// The page prefab of the notebook book's PageManager: asked for the book's page, its
+	// placeholder holds one.
+	static GameObject PagePrefab(GameObject root)
+	{
+		return root.transform.FindChild("m_PageManager").FindChild("pagePrefab").gameObject;
+	}
+
 	static GameObject Create(string name, Type component)
 	{
 		var go = new GameObject(name);
@@ -168,7 +251,10 @@ public static class Program
 				EtceteraAndroid.TapNotification(int.Parse(words[1]));
 				break;
 			case "screen":
-				SceneManager.Instance.Screen(words[1]);
+				var tab = Find("Tab " + words[1]);
+				if (tab != null) {
+					tab.SendMessage("OnPress", true);
+				}
 				break;
 			case "show":
 				Show();
@@ -198,12 +284,18 @@ public static class Program
 		Console.WriteLine("quit");
 	}
 
+	// A touch, as NGUI delivers it: the object is pressed and released, then gets the message.
 	static void Tap(List<string> words)
 	{
 		var go = Find(words[1]);
-		if (go != null) {
-			go.SendMessage(words[2], words.Count > 3 ? words[3] : null);
+		if (go == null) {
+			return;
 		}
+		if (words[2] != "OnPress") {
+			go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+			go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+		}
+		go.SendMessage(words[2], words.Count > 3 ? words[3] : null);
 	}
 
 	// "click CAPTION #N" clicks the Nth button bearing that caption (debug panels share some).
@@ -258,10 +350,11 @@ public static class Program
 					Console.WriteLine("  " + label.name + ": " + label.text.Replace("\n", " / "));
 				}
 			}
-			// Plain objects of the scene that the game shows or hides, such as a badge.
+			// Plain objects and buttons of the scene that the game shows or hides, such as a badge.
 			var shown = new List<string>();
 			foreach (Transform child in root.transform) {
-				if (child.gameObject.activeSelf && child.GetComponentsInChildren<MonoBehaviour>(true).Length == 0) {
+				var behaviours = child.GetComponentsInChildren<MonoBehaviour>(true);
+				if (child.gameObject.activeSelf && (behaviours.Length == 0 || behaviours[0] is UIButtonMessage)) {
 					shown.Add(child.name);
 				}
 			}

@@ -27,7 +27,7 @@ public class MapTests
 			int first = TimeLabel(shows[1]), second = TimeLabel(shows[2]);
 			Assert.InRange(first, 27, 30);
 			Assert.True(second < first, "the time label counts down");
-			Assert.DoesNotContain("m_ButtonCollect", shows[1]);
+			Assert.DoesNotContain("Button Collect", shows[1]);
 			Assert.Matches(@"shown: .*m_ButtonCancel", shows[1]);
 			// Cancel stops the round; a material that came already waits in the bag to be taken.
 			Assert.DoesNotContain("m_TimeLabel", shows[3]);
@@ -52,7 +52,7 @@ public class MapTests
 			var missing = Regex.Matches(output, @"error: no object Mat(\d)");
 			Assert.Single(missing);
 			string taken = missing[0].Groups[1].Value == "1" ? "2" : "1";
-			Assert.Matches(@"shown: .*m_ButtonCollect", shows[1]);
+			Assert.Matches(@"shown: .*Button Collect", shows[1]);
 			Assert.Equal(1, Saved(run, "truck_data").GetProperty("list_mat").GetProperty(taken).GetInt32());
 			Assert.Equal(0, Total(Saved(run, "map_data").GetProperty("list_mat")));
 		}
@@ -69,7 +69,7 @@ public class MapTests
 			Assert.Contains("m_Label: Finish now for 1 gems?", shows[0]);
 			Assert.Contains("m_LabelGem: 9", shows[1]);
 			Assert.DoesNotContain("m_TimeLabel", shows[1]);
-			Assert.DoesNotContain("m_ButtonCollect", shows[1]);
+			Assert.DoesNotContain("Button Collect", shows[1]);
 			// The level-1 bag holds five materials.
 			Assert.Equal(5, Total(Saved(run, "map_data").GetProperty("list_mat")));
 			Assert.Equal(9, Saved(run, "common_data").GetProperty("gem").GetInt32());

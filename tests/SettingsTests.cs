@@ -6,35 +6,10 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Settings, profile, the bonuses, reminders and ads, played through the Example host; the parts
-/// that rest on scene content (the share buttons' controller, the preset avatars) are run here in
-/// this process.
+/// Settings, profile, sharing, the bonuses, reminders and ads, played through the Example host.
 /// </summary>
 public class SettingsTests
 {
-	/// <summary>The lines that the game and the stand-ins print while the action runs.</summary>
-	static string Printed(Action action)
-	{
-		TextWriter console = Console.Out;
-		var printed = new StringWriter();
-		Console.SetOut(printed);
-		try {
-			action();
-		} finally {
-			Console.SetOut(console);
-		}
-		return printed.ToString();
-	}
-
-	/// <summary>The scene manager as the first scene holds it, started (it opens its first screen).</summary>
-	static void StartSceneManager()
-	{
-		if (SceneManager.Instance == null) {
-			new GameObject("SceneManager").AddComponent<SceneManager>();
-		}
-		Engine.RunFrame();
-	}
-
 	[Fact]
 	public void SettingsSwitchesAreKeptHelpStoriesAndTermsOpenAndARecommendedAppPaysOnce()
 	{
@@ -73,79 +48,40 @@ public class SettingsTests
 	}
 
 	[Fact]
-	public void APickedAvatarAndATypedNameAreSentToTheRankingServiceAndTheProfileCloses()
+	public void APresetAvatarAndATypedNameReachTheRankingServiceAndTheReopenedProfile()
 	{
-		StartSceneManager();
-		if (RankingManager.instance == null) {
-			new GameObject("RankingManager").AddComponent<RankingManager>();
-		}
-		SceneManager.Instance.PopUp("ProfileSetting");
-		var profile = GameObject.Find("ProfileSetting").GetComponent<ProfileSettingController>();
-		// A preset avatar is scene content: one item with its "Texture" child, put under the list
-		// and numbered as the list's Awake numbers the items that the scene holds.
-		var item = new GameObject("avatar1");
-		new GameObject("Texture").AddComponent<UITexture>().transform.parent = item.transform;
-		item.transform.parent = profile.listController.transform;
-		item.AddComponent<ProfileSettingListItem>().Set(profile.listController, 0);
-		Engine.RunFrame();
+		using (var run = GameRun.AfterTutorial()) {
+			string output = run.Play("tap Top OnStartTap", "tap Menu OnSettingTap", "tap Setting OnAvatarTap",
+				"type input Tama", "tap avatar3 OnClick", "tap ProfileSetting OkButtonTap", "wait 0.5", "show",
+				"tap Setting OnAvatarTap", "wait 0.5");
 
-		item.SendMessage("OnClick");
-		profile.input.value = "Tama";
-		profile.gameObject.SendMessage("OkButtonTap");
-		for (int i = 0; i < 5; i++) {
-			Engine.RunFrame();
+			// The preset picture is copied out of the data folder, and the copy is sent.
+			Assert.Matches(@"OkButtonTap\s+log: Read size of upload image\s+log: Width: 64[^>]*> wait 0.5\s+log: Avatar from stream: avatar updated", output);
+			Assert.DoesNotContain("[ProfileSetting]", output);
+			Assert.Matches(@"> tap Setting OnAvatarTap\s+[^>]*log: Tama\s+log: Load icon from: .*avatar\.png\s+> wait", output);
 		}
-		MM.Order saved = null;
-		RankingManager.instance.Request(data => saved = data.result.self_order, null);
-		Engine.RunFrame();
-
-		Assert.Equal("Tama", saved.name);
-		// The preset picture is copied out of the data folder, and the copy is sent.
-		Assert.Equal(Application.persistentDataPath + "avatar.png", saved.icon);
-		Assert.False(SceneManager.Instance.IsSceneActive("ProfileSetting"));
 	}
 
 	[Fact]
-	public void TheSettingsShareButtonsLogInPostAndPayTheShareBonusOnceADay()
+	public void TheShareButtonsPayAGemEachOnceADayAndLineOpensItsLink()
 	{
-		StartSceneManager();
-		// The share buttons' controller is scene content of Setting: here it is put on an object
-		// of its own, beside the first scene's SchemeManager, which pays the bonus and then marks
-		// it on the share icons of the map (a screen the player has opened before; it needs the
-		// first scene's TweetManager).
-		new GameObject("SchemeManager").AddComponent<SchemeManager>();
-		if (TweetManager.Instance == null) {
-			new GameObject("TweetManager").AddComponent<TweetManager>();
+		using (var run = GameRun.AfterTutorial()) {
+			// The map, opened before, marks the shares on its icons.
+			string output = run.Play("tap Top OnStartTap", "screen Map", "tap Notify OnOkTap", "tap Menu OnSettingTap",
+				"tap Share OnFbClick", "tap Share OnTwClick", "tap Notify OnOkTap", "show",
+				"tap Share OnFbClick", "tap Share OnTwClick", "tap Share OnLineClick", "show");
+			string[] shows = Regex.Split(output, "> show");
+
+			Assert.Matches(@"OnFbClick\s+facebook: logged in\s+facebook: share dialog posted: .*description=Our cats run a food truck!", shows[0]);
+			Assert.Matches(@"twitter: logged in[\s\S]*twitter: posted with a \d+ byte image: Our cats run a food truck!", shows[0]);
+			Assert.Contains("m_LabelGem: 12", shows[1]);
+			// Logged in already: the second shares post at once, and pay nothing on the same day.
+			Assert.DoesNotContain("logged in", shows[1]);
+			Assert.Matches(@"facebook: share dialog posted:[\s\S]*twitter: posted with", shows[1]);
+			Assert.Contains("m_LabelGem: 12", shows[2]);
+			Assert.Contains("open url: http://line.naver.jp/R/msg/text/?Our%20cats%20run%20a%20food%20truck%21%20%23CatFoodTruck%20https%3A%2F%2Fexample.com%2Fapp", shows[1]);
+			Assert.DoesNotContain("exception", output);
 		}
-		var share = new GameObject("SettingShare");
-		share.AddComponent<SettingShareController>();
-		Application.LoadLevelAdditive(SceneName.MAP);
-		Engine.RunFrame();
-		long gems = SelfCommonLogic.Common.Gem;
-
-		string first = Printed(() => {
-			share.SendMessage("OnFbClick");
-			share.SendMessage("OnTwClick");
-		});
-		Assert.Equal(gems + 2, SelfCommonLogic.Common.Gem);
-		string again = Printed(() => {
-			share.SendMessage("OnFbClick");
-			share.SendMessage("OnTwClick");
-			share.SendMessage("OnLineClick");
-		});
-		string icons = GameObject.Find("sprFacebookButton").GetComponent<UISprite>().spriteName + " " + GameObject.Find("sprTwitterButton").GetComponent<UISprite>().spriteName;
-		// The map stays out of the other tests run in this process.
-		GameObject.DestroyImmediate(GameObject.Find(SceneName.MAP));
-
-		Assert.Matches(@"^facebook: logged in\s+facebook: share dialog posted: .*description=Our cats run a food truck!", first);
-		Assert.Matches(@"twitter: logged in[\s\S]*twitter: posted with a \d+ byte image: Our cats run a food truck!", first);
-		// Logged in already: the second shares post at once, and pay nothing on the same day.
-		Assert.DoesNotContain("logged in", again);
-		Assert.Matches(@"facebook: share dialog posted:[\s\S]*twitter: posted with", again);
-		Assert.Equal(gems + 2, SelfCommonLogic.Common.Gem);
-		Assert.Equal("btn-facebook btn-twitter", icons);
-		Assert.Contains("open url: http://line.naver.jp/R/msg/text/?Our%20cats%20run%20a%20food%20truck%21%20%23CatFoodTruck%20https%3A%2F%2Fexample.com%2Fapp", again);
-		Assert.DoesNotContain("exception", first + again);
 	}
 
 	[Fact]

@@ -6,8 +6,8 @@ using Xunit;
 
 /// <summary>
 /// The store's upgrades, the gem store and the notebook, played through the Example host; the
-/// parts that a test in its own process cannot reach (the billing stand-in's owned purchase, a
-/// notebook page's component) are run here in this process.
+/// part that a test in its own process cannot reach (the billing stand-in's owned purchase) is
+/// run here in this process.
 /// </summary>
 public class StoreTests
 {
@@ -116,6 +116,11 @@ public class StoreTests
 				list_loc = new { }, gift = new { list_gem_count = new[] { 0, 0, 0 }, remain_time = 600, user_name = "", user_image = "" },
 			},
 			shop_data = new { level = 1, neko_level = 1, waiting_gold = 0, total_gold = 600, list_food = new { } },
+			// Only the second material has been found.
+			truck_data = new {
+				list_mat = new { }, list_food = new { }, list_mat_found_neko = new { }, list_food_made_neko = new { }, list_food_sold_neko = new { },
+				list_mat_found_total = new Dictionary<string, int> { { "2", 1 } }, list_food_made_total = new { }, list_food_sold_total = new { },
+			},
 			note_data = new {
 				list_new = new[] { true, false, false, false, true, true },
 				list_achievement = new { Distance = -1, TotalGold = -1, KuroLevel = -1, MiroLevel = -1, MikeLevel = -1, SpecialOrder = -1 },
@@ -128,8 +133,8 @@ public class StoreTests
 				"tap Item_001 OnTap", "show", "tap Notify OnOkTap", "tap Item_001 OnTap", "show");
 
 			Assert.Matches(@"> screen Note[^>]*> show\s+\[Menu\][^\[]*shown: m_NoteNew[^>]*\[Note\]\s+shown: m_NewMat, m_NewLog, m_NewAchi\s", output);
-			// Six materials, four to a page: the second page is the last.
-			Assert.Matches(@"\[Note\]\s+shown: m_NewLog, m_NewAchi\s+\[NoteMat\]\s+m_LabelCount: 2/2", output);
+			// An unfound material is not named; five materials, four to a page: the second page is the last.
+			Assert.Matches(@"\[Note\]\s+shown: m_NewLog, m_NewAchi\s+\[NoteMat\]\s+m_LabelName: \?\?\?\s+m_LabelDescription: \?+\s+m_LabelName: Egg\s[^>]*m_LabelCount: 2/2", output);
 			Assert.Matches(@"\[NoteLog\]\s+m_LabelCity: Tokyo\s+m_LabelCount: 3\s+m_LabelCity: Osaka\s+m_LabelCount: 1", output);
 			// The last mark cleared: the menu's badge goes too.
 			Assert.Matches(@"> tap Note OnBookTap 5\s+> show\s+\[Menu\][^\[]*shown: m_AnimShop[^>]*\[Note\]\s+\[NoteAchi\][^>]*m_LabelDescription: Earn 500 gold in the shop\.\s+m_LabelMyQuantity: Earned: 600 gold", output);
@@ -138,30 +143,4 @@ public class StoreTests
 		}
 	}
 
-	[Fact]
-	public void AMaterialPageShowsAnEntryAsUnknownUntilItIsFound()
-	{
-		// The page prefab's component is scene content: the test puts the page class on the
-		// notebook's page object itself.
-		Application.LoadLevelAdditive(SceneName.NOTE_MAT);
-		NoteMatPage page = GameObject.Find("pagePrefab").GetComponent<NoteMatPage>();
-		MatData mat = Mat.Data[Mat.Data.Count - 1];
-		var entries = new List<MatData> { mat };
-
-		page.SetAsync(entries);
-		Assert.Equal("???", NameOf(page.List[0]));
-		SelfTruckLogic.AddMat(mat.Id, 1);
-		page.SetAsync(entries);
-		Assert.Equal(mat.Name, NameOf(page.List[0]));
-	}
-
-	static string NameOf(NoteItem item)
-	{
-		foreach (var label in item.GetComponentsInChildren<UILabel>(true)) {
-			if (label.name == "m_LabelName") {
-				return label.text;
-			}
-		}
-		return null;
-	}
 }

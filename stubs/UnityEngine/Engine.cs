@@ -831,6 +831,10 @@ namespace UnityEngine
 
 		// ---- scene loading (Application.LoadLevelAdditive) ----
 
+		/// <summary>The host's part of each scene file: called with the new scene's root once its
+		/// placeholders are made, before any of its objects wakes.</summary>
+		public static Action<GameObject> SceneLoading;
+
 		// A root named after the scene with the scene's controller; its serialized object fields
 		// get blank placeholder children, since the scene files are not here.
 		internal static void LoadScene(string name)
@@ -846,6 +850,10 @@ namespace UnityEngine
 			{
 				Component c = AddComponent(root, type);
 				Fill(c, new List<Type>());
+			}
+			if (SceneLoading != null)
+			{
+				SceneLoading(root);
 			}
 			EndBatch(true);
 		}
