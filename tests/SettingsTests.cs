@@ -40,12 +40,22 @@ public class SettingsTests
 	{
 		using (var run = GameRun.AfterTutorial()) {
 			string output = run.Play("tap Top OnStartTap", "tap Menu OnSettingTap",
+				"tap Setting OnRankingTap", "tap m_SwitchBGM_Android OnClick", "tap Setting OnRankingTap",
+				"tap m_SwitchSE_Android OnClick", "tap Setting OnRankingTap",
+				"tap m_SwitchSE_Android OnClick", "tap m_SwitchBGM_Android OnClick", "tap Setting OnRankingTap",
 				"tap m_SwitchSE_Android OnClick", "tap m_SwitchFb_Android OnClick",
 				"tap Setting OnHelpTap", "tap m_PageManager OnNextButtonClick", "wait 0.3", "show", "tap Help OnCloseTap",
 				"tap Setting OnStoryTap", "show", "tap PreStory OnCloseTap",
 				"tap Setting OnTermTap", "tap Setting OnTermCloseTap",
 				"tap Item_001 OnTap", "tap Item_001 OnTap", "show");
 
+			// A tap sounds its effect; the ranking reaches the phone's Java side.
+			Assert.Matches(@"> tap Setting OnRankingTap\s+sound: seBtn\s+java: com\.kayac\.lobi\.sdk\.ranking\.unity\.LobiRankingBridge\.presentRanking\(\)", output);
+			// The music switch off stops the track, and taps still sound; the effect switch off
+			// silences them; both on again play the track again, and taps sound.
+			Assert.Matches(@"> tap m_SwitchBGM_Android OnClick\s+sound: stop bgmMenu\s+> tap Setting OnRankingTap\s+sound: seBtn\s", output);
+			Assert.Matches(@"> tap m_SwitchSE_Android OnClick\s+> tap Setting OnRankingTap\s+java: ", output);
+			Assert.Matches(@"> tap m_SwitchBGM_Android OnClick\s+sound: play bgmMenu\s+> tap Setting OnRankingTap\s+sound: seBtn\s", output);
 			Assert.Contains("facebook: logged in", output);
 			Assert.Matches(@"\[Help\]\s+m_LabelCount: 2/6", output);
 			Assert.Matches(@"\[PreStory\]\s+m_Label: 1\.Setting Off", output);
@@ -194,10 +204,10 @@ public class SettingsTests
 			string output = run.Play("tap Top OnStartTap", "tap Menu OnSettingTap", "tap Setting OnHelpTap", "tap Help OnCloseTap",
 				"tap Setting OnCloseTap", "show", "tap Menu OnSettingTap");
 
-			Assert.Matches(@"OnSettingTap\s+ad: icon ad \S+ added at [^>]*> tap Setting OnHelpTap\s+ad: icon ad 0 hidden", output);
-			Assert.Matches(@"> tap Help OnCloseTap\s+ad: icon ad 0 shown\s+> tap Setting OnCloseTap\s+ad: icon ad 0 hidden", output);
+			Assert.Matches(@"OnSettingTap\s+(sound: .*\s+)*ad: icon ad \S+ added at [^>]*> tap Setting OnHelpTap\s+(sound: .*\s+)*ad: icon ad 0 hidden", output);
+			Assert.Matches(@"> tap Help OnCloseTap\s+(sound: .*\s+)*ad: icon ad 0 shown\s+> tap Setting OnCloseTap\s+(sound: .*\s+)*ad: icon ad 0 hidden", output);
 			Assert.DoesNotContain("[Setting]", output);
-			Assert.Matches(@"show[^>]*> tap Menu OnSettingTap\s+ad: icon ad 0 shown", output);
+			Assert.Matches(@"show[^>]*> tap Menu OnSettingTap\s+(sound: .*\s+)*ad: icon ad 0 shown", output);
 		}
 	}
 }

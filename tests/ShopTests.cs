@@ -75,7 +75,7 @@ public class ShopTests
 			string afterTimeOut = Shown(output, "> wait 6");
 			Assert.DoesNotContain("m_LabelSpecial", afterTimeOut);
 			Assert.DoesNotContain("[OrderSpecial]", afterTimeOut);
-			Assert.Matches(@"> tap Order1 OnClick\s+> show[^>]*\[Order\]\s+m_LabelQuantity: 6/2\s+m_LabelGet: 40 gold", output);
+			Assert.Matches(@"> tap Order1 OnClick\s+(sound: .*\s+)*> show[^>]*\[Order\]\s+m_LabelQuantity: 6/2\s+m_LabelGet: 40 gold", output);
 			string afterDelivery = After(output, "> tap Order OnOkTap");
 			Assert.Matches(@"m_LabelGold: 40\s[^>]*\[Notify\]\s+m_Label: Order done!", Shown(afterDelivery, ""));
 			Assert.DoesNotContain("Order1:", Shown(afterDelivery, ""));

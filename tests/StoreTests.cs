@@ -42,8 +42,8 @@ public class StoreTests
 			Assert.Matches(@"animation: m_BagAnimation plays Shake\s+> show\s+\[Menu\]\s+m_LabelGold: 800[^>]*\[Map\][^>\[]*> screen Store", output);
 			Assert.Matches(@"m_LabelGold: 600[^>]*m_LabelBag: Level 2 to 3: 500 gold[^>]*m_LabelProc: Level 2 to 3: 500 gold", output);
 			// The car's upgrade also opens the story pages it unlocks; level 2 asks for a review.
-			Assert.Matches(@"animation: m_MapCar plays Shake[^>]*> wait 1.5\s+> show\s+\[Menu\]\s+m_LabelGold: 0[^>]*\[Map\][^>]*\[Story\]", output);
-			Assert.Matches(@"> tap Story OnSkipTap\s+review prompt: Cat Food Truck", output);
+			Assert.Matches(@"animation: m_MapCar plays Shake[^>]*> wait 1.5\s+(sound: .*\s+)*> show\s+\[Menu\]\s+m_LabelGold: 0[^>]*\[Map\][^>]*\[Story\]", output);
+			Assert.Matches(@"> tap Story OnSkipTap\s+(sound: .*\s+)*review prompt: Cat Food Truck", output);
 		}
 	}
 
@@ -132,9 +132,9 @@ public class StoreTests
 			Assert.Matches(@"\[Note\]\s+shown: m_NewLog, m_NewAchi\s+\[NoteMat\]\s+m_LabelCount: 2/2", output);
 			Assert.Matches(@"\[NoteLog\]\s+m_LabelCity: Tokyo\s+m_LabelCount: 3\s+m_LabelCity: Osaka\s+m_LabelCount: 1", output);
 			// The last mark cleared: the menu's badge goes too.
-			Assert.Matches(@"> tap Note OnBookTap 5\s+> show\s+\[Menu\][^\[]*shown: m_AnimShop[^>]*\[Note\]\s+\[NoteAchi\][^>]*m_LabelDescription: Earn 500 gold in the shop\.\s+m_LabelMyQuantity: Earned: 600 gold", output);
+			Assert.Matches(@"> tap Note OnBookTap 5\s+(sound: .*\s+)*> show\s+\[Menu\][^\[]*shown: m_AnimShop[^>]*\[Note\]\s+\[NoteAchi\][^>]*m_LabelDescription: Earn 500 gold in the shop\.\s+m_LabelMyQuantity: Earned: 600 gold", output);
 			Assert.Matches(@"m_LabelGem: 11[^>]*m_LabelDescription: Earn 5000 gold[^>]*\[Notify\]\s+m_Label: You got 1 gems!", output);
-			Assert.Matches(@"> tap Notify OnOkTap\s+> tap Item_001 OnTap\s+> show\s+\[Menu\]\s+m_LabelGold: 1,000\s+m_LabelGem: 11\s", output);
+			Assert.Matches(@"> tap Notify OnOkTap\s+(sound: .*\s+)*> tap Item_001 OnTap\s+(sound: .*\s+)*> show\s+\[Menu\]\s+m_LabelGold: 1,000\s+m_LabelGem: 11\s", output);
 		}
 	}
 

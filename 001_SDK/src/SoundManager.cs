@@ -1,10 +1,10 @@
 using UnityEngine;
 
 /// <summary>
-/// Plays the background music and the sound effects, and keeps the player's two mute switches
-/// (Setting) in PlayerPrefs. There is no audio device here, so nothing sounds: the player keeps the
-/// track it would be playing, so that unmuting the music resumes it, and a muted track or effect
-/// plays nothing.
+/// Plays the background music and the sound effects through two AudioSources on its own object,
+/// with clips loaded by name from Resources, and keeps the player's two mute switches (Setting) in
+/// PlayerPrefs. A muted track or effect plays nothing; the track asked for is kept while the music
+/// is muted, so that unmuting the music plays it again.
 /// </summary>
 public class SoundManager : MonoBehaviour {
 
@@ -13,10 +13,10 @@ public class SoundManager : MonoBehaviour {
 
 	private static SoundManager m_Instance;
 
+	private AudioSource m_BgmSource;
+	private AudioSource m_SeSource;
 	// The track asked for last (null: none, or stopped), kept while the music is muted.
 	private string m_BgmName;
-	// True while m_BgmName is sounding (a track is set and the music is not muted).
-	private bool m_IsBgmPlaying;
 
 	public static SoundManager Instance {
 		get {
@@ -26,29 +26,37 @@ public class SoundManager : MonoBehaviour {
 
 	void Awake () {
 		m_Instance = this;
+		m_BgmSource = gameObject.AddComponent<AudioSource>();
+		m_BgmSource.loop = true;
+		m_SeSource = gameObject.AddComponent<AudioSource>();
 	}
 
 	/// <summary>
 	/// The track already playing goes on as it is, unless force is set: then it starts again.
 	/// </summary>
 	public void PlayBGM (string bgmName, bool force = false) {
-		if (!force && m_IsBgmPlaying && m_BgmName == bgmName) {
+		if (!force && m_BgmSource.isPlaying && m_BgmName == bgmName) {
 			return;
 		}
 		m_BgmName = bgmName;
-		m_IsBgmPlaying = !IsMuteBGM();
+		if (!IsMuteBGM()) {
+			PlayCurrentBGM();
+		}
 	}
 
 	public void StopBGM () {
 		m_BgmName = null;
-		m_IsBgmPlaying = false;
+		m_BgmSource.Stop();
 	}
 
 	/// <summary>
-	/// volume is 0 to 1. With no audio device an effect leaves nothing behind, muted (IsMuteSE) or
-	/// not, so there is nothing to do here.
+	/// volume is 0 to 1. A muted effect (IsMuteSE) plays nothing.
 	/// </summary>
 	public void PlaySE (string seName, float volume = 1f) {
+		if (IsMuteSE()) {
+			return;
+		}
+		m_SeSource.PlayOneShot(Resources.Load<AudioClip>(seName), volume);
 	}
 
 	public bool IsMuteSE () {
@@ -68,16 +76,23 @@ public class SoundManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The track is kept, so SetUnmuteBGM plays it again.
+	/// The track stops but is kept, so SetUnmuteBGM plays it again.
 	/// </summary>
 	public void SetMuteBGM () {
 		SetFlag(KEY_MUTE_BGM, true);
-		m_IsBgmPlaying = false;
+		m_BgmSource.Stop();
 	}
 
 	public void SetUnmuteBGM () {
 		SetFlag(KEY_MUTE_BGM, false);
-		m_IsBgmPlaying = m_BgmName != null;
+		if (m_BgmName != null) {
+			PlayCurrentBGM();
+		}
+	}
+
+	private void PlayCurrentBGM () {
+		m_BgmSource.clip = Resources.Load<AudioClip>(m_BgmName);
+		m_BgmSource.Play();
 	}
 
 	// Saved at once, like the other settings, so the choice outlives a crash.

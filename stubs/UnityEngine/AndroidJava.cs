@@ -1,14 +1,17 @@
-// Stand-in for Unity's AndroidJavaClass and AndroidJavaObject (engine not available here): there is
-// no Android here, so making one throws, as it does off the phone.
+// Stand-in for Unity's AndroidJavaClass and AndroidJavaObject (engine not available here): the
+// phone's Java side, plain: making one does not throw, and a static call is printed with its class
+// and method; the other calls find no Android here.
 using System;
 
 namespace UnityEngine
 {
 	public class AndroidJavaObject : IDisposable
 	{
+		private string m_ClassName;
+
 		public AndroidJavaObject(string className, params object[] args)
 		{
-			throw new NotSupportedException("no Android here: cannot reach Java class " + className);
+			m_ClassName = className;
 		}
 
 		public T Call<T>(string methodName, params object[] args)
@@ -28,7 +31,7 @@ namespace UnityEngine
 
 		public void CallStatic(string methodName, params object[] args)
 		{
-			throw new NotSupportedException("no Android here");
+			Console.WriteLine("java: " + m_ClassName + "." + methodName + "(" + string.Join(", ", args) + ")");
 		}
 
 		public void Dispose()

@@ -1,5 +1,6 @@
 // Stand-in for Unity's Resources (engine not available here): textures from <data>/<path>.png,
-// a blank placeholder texture when the file is missing.
+// a blank placeholder texture when the file is missing; sounds are not kept here, so an AudioClip
+// is a blank placeholder clip named after the path.
 using System.IO;
 
 namespace UnityEngine
@@ -16,6 +17,15 @@ namespace UnityEngine
 				texture.LoadImage(File.ReadAllBytes(file));
 			}
 			return texture;
+		}
+
+		public static T Load<T>(string path) where T : Object
+		{
+			if (typeof(T) == typeof(AudioClip))
+			{
+				return (T)(Object)new AudioClip(Path.GetFileName(path));
+			}
+			return Load(path) as T;
 		}
 
 		public static void UnloadUnusedAssets()
