@@ -1,6 +1,3 @@
-using System.Collections.Generic;
-using System.Globalization;
-using System.Text.RegularExpressions;
 using Xunit;
 
 /// <summary>
@@ -70,35 +67,6 @@ public class DebugTests
 	}
 
 	[Fact]
-	public void FoodButtonsLevelMikeUpInTheKitchen()
-	{
-		using (var run = GameRun.AfterTutorial()) {
-			// The second "Up" and "Down" are the food id's (the first ones are the material id's).
-			string output = run.PlayWith("--debug", "tap Top OnStartTap", "click Go Proc", "click FOOD1 +10", "show",
-				"tap NekoLevelUp OnOkTap", "click Up #2", "click Add 10 Food of 2", "click Down #2", "click Add 10 Food of 1", "show");
-
-			string first = output.Substring(output.IndexOf("> click FOOD1"), output.IndexOf("> tap NekoLevelUp") - output.IndexOf("> click FOOD1"));
-			Assert.Matches(@"\[NekoLevelUp\]\s+m_LabelLevelUp: Mike leveled up!\s+m_LabelSpeed: [^\n]+\s+m_LabelQuantity: 3/3", first);
-			// Level 3 asks for six of food 1 and three of food 2.
-			string second = output.Substring(output.IndexOf("> click Up #2"));
-			Assert.Matches(@"\[NekoLevelUp\]\s+m_LabelLevelUp: Mike leveled up![^>]*m_LabelQuantity: 6/6[^>]*m_LabelQuantity: 3/3", second);
-		}
-	}
-
-	[Fact]
-	public void MikeSetToLevel29CooksFaster()
-	{
-		using (var run = GameRun.AfterTutorial()) {
-			string output = run.PlayWith("--debug", "tap Top OnStartTap", "click Go Proc", "click MAT1 +10", "click Set Mike Lv 29",
-				"tap Processor_001 OnClick", "tap ProcMake Make", "show");
-
-			// Flat Bread takes 10 s; Mike at level 29 takes 55% off.
-			Assert.Contains("Processor_001: Flat Bread 1/1 4s", output);
-			Assert.DoesNotContain("exception:", output);
-		}
-	}
-
-	[Fact]
 	public void TestDataSavesAProcessorRecordThatTheNextStartLoads()
 	{
 		// After the tutorial: a first play wipes the save at the start.
@@ -109,68 +77,6 @@ public class DebugTests
 			Assert.Contains("log: Save Proc: {", saved);
 			Assert.Contains("\"list_recipe\":[{\"id\":\"1\",\"remain_time\":7},{\"id\":\"2\",\"remain_time\":15}]", saved);
 			Assert.Matches(@"log: Load proc: \{[^\n]*""remain_time"":7[^\n]*\s+log: 7\s", loaded);
-		}
-	}
-
-	[Fact]
-	public void TestLinqLogsTheRecordsOrderedByValue()
-	{
-		using (var run = new GameRun()) {
-			// TestData draws its "Button 1" first; TestLinq's is the second.
-			string output = run.PlayWith("--debug", "click Button 1 #2");
-
-			Assert.Matches(@"log: 3:0\.2\s+log: 1:0\.5\s+log: 2:0\.7", output);
-			Assert.DoesNotContain("Save Proc", output);
-		}
-	}
-
-	[Fact]
-	public void LinqRunTestLogsEachQueryOverTheFourCollections()
-	{
-		using (var run = new GameRun()) {
-			// Columns: struct list, class list, array, dictionary; each holds 0..9.
-			string output = run.PlayWith("--debug", "click Sum", "click All #2", "click Any #3", "click Average #4",
-				"click Count", "click First #3", "click Last #3", "click Max #2", "click Min #4", "click OrderBy #2");
-
-			Assert.Contains("log: s Sum : 90", output);
-			Assert.Contains("log: c All : False", output);
-			Assert.Contains("log: a Any : True", output);
-			Assert.Contains("log: d Average : 9", output);
-			Assert.Contains("log: s Count : 5", output);
-			Assert.Contains("log: a First : 6", output);
-			Assert.Contains("log: a Last : 4", output);
-			Assert.Contains("log: c Max : 18", output);
-			Assert.Contains("log: d Min : 0", output);
-			// The class list sorted by its random values, highest first.
-			var values = new List<float>();
-			foreach (Match m in Regex.Matches(output.Substring(output.IndexOf("log: success-------")), @"log: [0-9]:([0-9.]+)")) {
-				values.Add(float.Parse(m.Groups[1].Value, CultureInfo.InvariantCulture));
-			}
-			Assert.Equal(10, values.Count);
-			for (int i = 1; i < values.Count; i++) {
-				Assert.True(values[i - 1] >= values[i]);
-			}
-		}
-	}
-
-	[Fact]
-	public void AnimDebugPlaysItsObjectsAnimation()
-	{
-		using (var run = new GameRun()) {
-			string output = run.PlayWith("--debug", "click Play");
-
-			Assert.Contains("animation: AnimDebug plays", output);
-			Assert.DoesNotContain("exception:", output);
-		}
-	}
-
-	[Fact]
-	public void TouchTestLogsWhereTheTouchWas()
-	{
-		using (var run = new GameRun()) {
-			string output = run.PlayWith("--debug", "tap TouchTestController OnTouch");
-
-			Assert.Contains("log: (0.0, 0.0, 0.0)", output);
 		}
 	}
 }

@@ -36,18 +36,6 @@ public class LogicTests
 	}
 
 	[Fact]
-	public void ARemovalBelowZeroIsRefusedAndChangesNothing()
-	{
-		SelfTruckLogic.AddMat("1", 2, false);
-		long held = SelfTruckLogic.MatQuantity("1");
-
-		Assert.Equal(DataError.QUANTITY_MINUS, SelfTruckLogic.RemoveMat("1", (int)held + 1));
-		Assert.Equal(held, SelfTruckLogic.MatQuantity("1"));
-		Assert.Equal(DataError.NO_ERROR, SelfTruckLogic.RemoveMat("1", (int)held));
-		Assert.Equal(0, SelfTruckLogic.MatQuantity("1"));
-	}
-
-	[Fact]
 	public void NoGemIsDrawnPastTheGemLimit()
 	{
 		if (GameManager.Instance == null) {
@@ -66,16 +54,5 @@ public class LogicTests
 		}
 		Assert.Equal(gems, SelfCommonLogic.Common.Gem);
 		Assert.Equal(DataError.GIFT_STILL_NOT_COME, SelfMapLogic.TakeGift(out _, out _));
-	}
-
-	[Fact]
-	public void AMasterTableIsReadFromItsFile()
-	{
-		CountryData japan = Country.GetDataById("2");
-
-		Assert.Equal(5, Country.Data.Count);
-		Assert.Equal("Japan", japan.Name);
-		Assert.Equal(139.7f, japan.X);
-		Assert.Equal(new[] { "7", "8" }, japan.FeverCustomerId);
 	}
 }

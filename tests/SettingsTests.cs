@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using System.Text.Json;
 using System.Text.RegularExpressions;
 using UnityEngine;
@@ -98,9 +99,11 @@ public class SettingsTests
 	public void AnotherAppsLinkPaysItsBonusOnceThenShowsTheRefusal()
 	{
 		using (var run = GameRun.AfterTutorial()) {
-			string[] everyday = { "pause", "tap SchemeManager SetScheme kochineko", "tap SchemeManager SetHost everyday",
+			// The game's own URL scheme, as the other app's link names it.
+			string scheme = (string)typeof(SchemeManager).GetField("SCHEME", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+			string[] everyday = { "pause", "tap SchemeManager SetScheme " + scheme, "tap SchemeManager SetHost everyday",
 				"tap SchemeManager SetPath /5", "tap SchemeManager SetFragment otherapp", "resume", "wait 0.3", "show", "tap Notify OnOkTap" };
-			string[] onetime = { "pause", "tap SchemeManager SetScheme kochineko", "tap SchemeManager SetHost onetime",
+			string[] onetime = { "pause", "tap SchemeManager SetScheme " + scheme, "tap SchemeManager SetHost onetime",
 				"tap SchemeManager SetPath /50", "tap SchemeManager SetFragment otherapp", "resume", "wait 0.3", "show" };
 			var commands = new System.Collections.Generic.List<string> { "tap Top OnStartTap" };
 			commands.AddRange(everyday);

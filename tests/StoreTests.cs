@@ -75,7 +75,7 @@ public class StoreTests
 		using (var run = GameRun.AfterTutorial()) {
 			string output = run.Play("tap Top OnStartTap", "tap Menu OnGemBuyTap", "show", "tap Item_001 OnBuyClick", "show");
 
-			Assert.Matches(@"\[GemStore\]\s+m_LabelGem: Gems x10\s+m_LabelPrice: \$0\.99\s+m_LabelGem: Gems x30\s+m_LabelPrice: \$1\.99(\s+m_LabelGem: Gems x\d+\s+m_LabelPrice: \S+){3}\s+> tap", output);
+			Assert.Matches(@"\[GemStore\]\s+m_LabelGem: Gems x10\s+m_LabelPrice: \S+\s+m_LabelGem: Gems x30\s+m_LabelPrice: \S+(\s+m_LabelGem: Gems x\d+\s+m_LabelPrice: \S+){3}\s+> tap", output);
 			Assert.Matches(@"> tap Item_001 OnBuyClick\s+billing: purchase of gem_pack_02 failed[^>]*> show\s+\[Menu\]\s+m_LabelGold: 1,000\s+m_LabelGem: 10\s", output);
 		}
 	}

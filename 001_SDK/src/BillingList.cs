@@ -56,12 +56,7 @@ public class BillingList : MonoBehaviour {
 	}
 
 	private void OnBuyTap(BillingItem item) {
-#if UNITY_EDITOR
-		// The editor has no store: a tap counts as bought.
-		OnSimulatePurchaseSuccess(item.Id);
-#else
 		GoogleIAB.purchaseProduct(item.Id);
-#endif
 	}
 
 	protected virtual void purchaseSucceededEvent(GooglePurchase purchase) {

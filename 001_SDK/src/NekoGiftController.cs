@@ -18,7 +18,7 @@ public class NekoGiftController : MonoBehaviour {
 	}
 
 	public void Out() {
-		m_Neko.SetActive(false);
+		Reset();
 	}
 
 	public void Reset() {

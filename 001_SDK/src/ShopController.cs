@@ -241,16 +241,6 @@ public class ShopController : SSController {
 	}
 
 	/// <summary>
-	/// Serves the first customer waiting at the slot.
-	/// </summary>
-	private void OnCustomerTap(string slotId) {
-		var customer = m_Customers.Find((c) => c.SlotId == slotId);
-		if (customer != null) {
-			SellTo(customer);
-		}
-	}
-
-	/// <summary>
 	/// The customer pays the price it was told, which waits as gold; a customer whose food is no
 	/// longer there (the slot's food was replaced or is gone) leaves with a notice.
 	/// </summary>

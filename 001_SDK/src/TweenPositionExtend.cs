@@ -20,11 +20,7 @@ public class TweenPositionExtend : TweenPosition {
 		comp.method = UITweenerExtend.Method.Linear;
 		comp.from = comp.value;
 		comp.to = pos;
-		// No time: it is there at once, as NGUI does.
-		if (duration <= 0f) {
-			comp.Sample(1f, true);
-			comp.enabled = false;
-		}
+		comp.EndIfNoTime();
 		return comp;
 	}
 }

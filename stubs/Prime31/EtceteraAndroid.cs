@@ -22,12 +22,6 @@ public static class EtceteraAndroid
 
 	public static event Action<IDictionary> localNotificationWasReceivedAtLaunchEvent;
 
-	// For the host: the reminders now scheduled, in schedule order.
-	public static List<ScheduledNotification> ScheduledNotifications
-	{
-		get { return m_Scheduled; }
-	}
-
 	public static int scheduleNotification(long secondsFromNow, string title, string subtitle, string tickerText, string extraData)
 	{
 		int id = m_NextId;

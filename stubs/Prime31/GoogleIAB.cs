@@ -19,7 +19,6 @@ public static class GoogleIAB
 		for (int i = 0; i < skus.Length; i++) {
 			GoogleSkuInfo info = new GoogleSkuInfo();
 			info.productId = skus[i];
-			info.title = skus[i];
 			info.price = "$" + i + ".99";
 			products.Add(info);
 			if (skus[i] == m_OwnedForTest) {
@@ -35,14 +34,11 @@ public static class GoogleIAB
 	public static void purchaseProduct(string sku)
 	{
 		Console.WriteLine("billing: purchase of " + sku + " failed: no payment is available here");
-		GoogleIABManager.RaisePurchaseFailed("no payment is available here");
 	}
 
+	// Nothing is owned here, so there is nothing to use up.
 	public static void consumeProduct(string sku)
 	{
-		GooglePurchase purchase = new GooglePurchase();
-		purchase.productId = sku;
-		GoogleIABManager.RaiseConsumePurchaseSucceeded(purchase);
 	}
 
 	// For tests only: the next inventory query reports this product as owned (a purchase that was

@@ -9,8 +9,6 @@ public static class GoogleIABManager
 	public static event Action<List<GooglePurchase>, List<GoogleSkuInfo>> queryInventorySucceededEvent;
 	public static event Action<string> queryInventoryFailedEvent;
 	public static event Action<GooglePurchase> purchaseSucceededEvent;
-	public static event Action<string> purchaseFailedEvent;
-	public static event Action<GooglePurchase> consumePurchaseSucceededEvent;
 
 	internal static void RaiseBillingSupported()
 	{
@@ -23,20 +21,6 @@ public static class GoogleIABManager
 	{
 		if (queryInventorySucceededEvent != null) {
 			queryInventorySucceededEvent(purchases, products);
-		}
-	}
-
-	internal static void RaisePurchaseFailed(string error)
-	{
-		if (purchaseFailedEvent != null) {
-			purchaseFailedEvent(error);
-		}
-	}
-
-	internal static void RaiseConsumePurchaseSucceeded(GooglePurchase purchase)
-	{
-		if (consumePurchaseSucceededEvent != null) {
-			consumePurchaseSucceededEvent(purchase);
 		}
 	}
 }

@@ -2,6 +2,5 @@
 public class GoogleSkuInfo
 {
 	public string productId;
-	public string title;
 	public string price;
 }

@@ -52,7 +52,6 @@ public class SSSceneManager : MonoBehaviour {
 	private SceneEntry m_Menu;
 	private GameObject m_Loading;
 	private GameObject m_ShieldTop;
-	private bool m_IsShieldTop;
 	private string m_GlobalBgm;
 	// The track last handed to PlayBGM (null: none or stopped), so a scene asking for the track
 	// already playing does not restart it.
@@ -280,17 +279,13 @@ public class SSSceneManager : MonoBehaviour {
 			m_ShieldTop.transform.parent = transform;
 		}
 		m_ShieldTop.SetActive(true);
-		m_IsShieldTop = true;
 	}
 
 	public void ShieldTopOff() {
 		if (m_ShieldTop != null) {
 			m_ShieldTop.SetActive(false);
 		}
-		m_IsShieldTop = false;
 	}
-
-	public bool IsShieldTop { get { return m_IsShieldTop; } }
 
 	// ---- queries
 

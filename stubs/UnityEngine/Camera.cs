@@ -25,11 +25,10 @@ namespace UnityEngine
 			return new Vector3(pixelWidth * 0.5f + local.x * PixelsPerUnit, pixelHeight * 0.5f + local.y * PixelsPerUnit, local.z);
 		}
 
+		// Nothing here is hit by a ray (see Physics), so the ray needs no place.
 		public Ray ScreenPointToRay(Vector3 position)
 		{
-			Vector3 p = transform.position;
-			Vector3 world = new Vector3(p.x + (position.x - pixelWidth * 0.5f) / PixelsPerUnit, p.y + (position.y - pixelHeight * 0.5f) / PixelsPerUnit, p.z);
-			return new Ray(world, Vector3.forward);
+			return new Ray();
 		}
 	}
 }

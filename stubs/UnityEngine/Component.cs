@@ -59,19 +59,9 @@ namespace UnityEngine
 			return m_OwnerObject.GetComponent<T>();
 		}
 
-		public Component GetComponent(Type type)
-		{
-			return m_OwnerObject.GetComponent(type);
-		}
-
 		public T GetComponentInChildren<T>() where T : Component
 		{
 			return m_OwnerObject.GetComponentInChildren<T>();
-		}
-
-		public Component GetComponentInChildren(Type type)
-		{
-			return m_OwnerObject.GetComponentInChildren(type);
 		}
 
 		public T[] GetComponentsInChildren<T>() where T : Component
@@ -94,14 +84,5 @@ namespace UnityEngine
 			m_OwnerObject.SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
 		}
 
-		public void SendMessage(string methodName, SendMessageOptions options)
-		{
-			m_OwnerObject.SendMessage(methodName, null, options);
-		}
-
-		public void SendMessage(string methodName, object value, SendMessageOptions options)
-		{
-			m_OwnerObject.SendMessage(methodName, value, options);
-		}
 	}
 }

@@ -95,12 +95,6 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>The next GUI.Button / GUILayout.Button with this caption answers true once.</summary>
-		public static void ClickButton(string caption)
-		{
-			ClickButton(caption, 1);
-		}
-
 		/// <summary>The nth button with this caption drawn in a frame answers true once: panels may
 		/// share a caption, and they draw in the order their objects were made.</summary>
 		public static void ClickButton(string caption, int nth)

@@ -32,11 +32,6 @@ namespace UnityEngine
 			get { return m_Transform; }
 		}
 
-		public GameObject gameObject
-		{
-			get { return this; }
-		}
-
 		public bool activeSelf
 		{
 			get { return m_ActiveSelf; }

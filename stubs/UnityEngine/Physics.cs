@@ -4,10 +4,6 @@ namespace UnityEngine
 {
 	public struct Ray
 	{
-		public Ray(Vector3 origin, Vector3 direction)
-		{
-		}
-
 	}
 
 	public struct RaycastHit

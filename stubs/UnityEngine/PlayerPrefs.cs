@@ -59,38 +59,16 @@ namespace UnityEngine
 			Data.Ints[key] = value;
 		}
 
-		public static void SetFloat(string key, float value)
-		{
-			DeleteKey(key);
-			Data.Floats[key] = value;
-		}
-
 		public static void SetString(string key, string value)
 		{
 			DeleteKey(key);
 			Data.Strings[key] = value;
 		}
 
-		public static int GetInt(string key)
-		{
-			return GetInt(key, 0);
-		}
-
 		public static int GetInt(string key, int defaultValue)
 		{
 			int value;
 			return Data.Ints.TryGetValue(key, out value) ? value : defaultValue;
-		}
-
-		public static float GetFloat(string key)
-		{
-			return GetFloat(key, 0f);
-		}
-
-		public static float GetFloat(string key, float defaultValue)
-		{
-			float value;
-			return Data.Floats.TryGetValue(key, out value) ? value : defaultValue;
 		}
 
 		public static string GetString(string key)
@@ -102,11 +80,6 @@ namespace UnityEngine
 		{
 			string value;
 			return Data.Strings.TryGetValue(key, out value) ? value : defaultValue;
-		}
-
-		public static bool HasKey(string key)
-		{
-			return Data.Ints.ContainsKey(key) || Data.Floats.ContainsKey(key) || Data.Strings.ContainsKey(key);
 		}
 
 		public static void DeleteKey(string key)

@@ -10,14 +10,6 @@ namespace UnityEngine
 	public class Renderer : Component
 	{
 		private Material m_Material;
-		private bool m_Enabled = true;
-
-		public bool enabled
-		{
-			get { return m_Enabled; }
-			set { m_Enabled = value; }
-		}
-
 		public Material material
 		{
 			get

@@ -8,18 +8,12 @@ namespace UnityEngine
 	{
 		private static readonly Stopwatch s_Clock = Stopwatch.StartNew();
 		private static float s_DeltaTime;
-		private static float s_Time;
 		private static float s_LastFrame = -1f;
 		private static int s_FrameCount;
 
 		public static float deltaTime
 		{
 			get { return s_DeltaTime; }
-		}
-
-		public static float time
-		{
-			get { return s_Time; }
 		}
 
 		public static float realtimeSinceStartup
@@ -37,7 +31,6 @@ namespace UnityEngine
 			float now = realtimeSinceStartup;
 			s_DeltaTime = s_LastFrame < 0f ? 0f : now - s_LastFrame;
 			s_LastFrame = now;
-			s_Time = now;
 			s_FrameCount++;
 		}
 	}
