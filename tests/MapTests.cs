@@ -100,13 +100,15 @@ public class MapTests
 			// Opening the map checks in at Tokyo (a first check-in counts 3 km); 0.02 degree north
 			// is 2 km more; 0.005 degree further is too close to count as moving.
 			var output = run.Play("gps 35.68 139.76 Tokyo \"1-1 Chiyoda\"", "tap Top OnStartTap", "screen Map", "wait 3.5",
-				"gps 35.70 139.76 Kawaguchi \"2-2 Honcho\"", "tap Map OnCheckInTap", "wait 0.3", "show", "wait 3.5", "show",
+				"gps 35.70 139.76 Kawaguchi \"2-2 Honcho\"", "tap Map OnCheckInTap", "screen Shop", "wait 0.3", "show", "wait 3.5", "show",
 				"gps 35.705 139.76 Warabi \"3-3 Chuo\"", "tap Map OnCheckInTap", "wait 0.3", "show");
 			var shows = Shows(output);
 			var map = Saved(run, "map_data");
 
+			// The menu's tabs are not there while the animation plays, so it is not cut short.
 			Assert.Contains("[Anime]", shows[0]);
 			Assert.Contains("[Map]\n  m_CityLabel: Kawaguchi", shows[1]);
+			Assert.DoesNotContain("[Shop]", shows[1]);
 			Assert.Matches(@"m_LabelTweet: .*Kawaguchi", shows[1]);
 			Assert.Matches(@"\[Menu\][^\[]*shown: .*m_NoteNew", shows[1]);
 			Assert.Contains("m_Label: You have not moved far enough.", shows[2]);
