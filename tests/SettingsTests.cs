@@ -1,9 +1,7 @@
-using System;
 using System.IO;
 using System.Reflection;
 using System.Text.Json;
 using System.Text.RegularExpressions;
-using UnityEngine;
 using Xunit;
 
 /// <summary>
