@@ -22,8 +22,11 @@ public static class Program
 
 	public static int Main(string[] args)
 	{
-		CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
-		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+		// The phone's language: --language NAME (such as de-DE), else the invariant culture.
+		int language = Array.IndexOf(args, "--language");
+		CultureInfo culture = language >= 0 ? new CultureInfo(args[language + 1]) : CultureInfo.InvariantCulture;
+		CultureInfo.DefaultThreadCurrentCulture = culture;
+		CultureInfo.CurrentCulture = culture;
 		Console.OutputEncoding = Encoding.UTF8;
 
 		bool mapServerDown = Array.IndexOf(args, "--map-server-down") >= 0;

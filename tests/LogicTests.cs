@@ -55,4 +55,20 @@ public class LogicTests
 		Assert.Equal(gems, SelfCommonLogic.Common.Gem);
 		Assert.Equal(DataError.GIFT_STILL_NOT_COME, SelfMapLogic.TakeGift(out _, out _));
 	}
+
+	[Fact]
+	public void AFinishedOrderIsNotDeliveredAgainWhileItWaitsToLeaveItsSlot()
+	{
+		if (GameManager.Instance == null) {
+			new GameObject("GameManager").AddComponent<GameManager>();
+		}
+		SelfOrderLogic.Orders.ListOrder["1"] = new SelfOrder { Id = "1", FinishTime = Global.MaxDateTime };
+		OrderData order = Order.GetById("1");
+		SelfTruckLogic.AddFood(order.FoodId[0], order.FoodQuantity[0] * 2);
+		long food = SelfTruckLogic.FoodQuantity(order.FoodId[0]);
+
+		Assert.Equal(DataError.NO_ERROR, SelfOrderLogic.FinishOrder("1"));
+		Assert.Equal(DataError.ORDER_NOT_EXIST, SelfOrderLogic.FinishOrder("1"));
+		Assert.Equal(food - order.FoodQuantity[0], SelfTruckLogic.FoodQuantity(order.FoodId[0]));
+	}
 }

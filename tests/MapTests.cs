@@ -130,7 +130,7 @@ public class MapTests
 			map["list_city"] = new Dictionary<string, int> { { "Tokyo", 1 } };
 			map["current_loc"] = new Dictionary<string, double> { { "x", 35.68 }, { "y", 139.76 } };
 			using (var run = FromSave("map_data", map, "move_data", Move("Normal", -60, trips))) {
-				var output = run.Play("gps 35.68 139.76 Tokyo \"1-1 Chiyoda\"", "tap Top OnStartTap", "screen Map", "show",
+				var output = run.PlayWith("--language en-US", "gps 35.68 139.76 Tokyo \"1-1 Chiyoda\"", "tap Top OnStartTap", "screen Map", "show",
 					"tap Map OnFeverTap", "wait 0.3", "show", "wait 3.5", "show");
 				var shows = Shows(output);
 
@@ -141,6 +141,8 @@ public class MapTests
 				if (trips == 0) {
 					Assert.Matches(@"m_LabelTweet: (Off to|Cooking for new friends in) (Italy|Japan|France|India|Mexico)", shows[2]);
 					Assert.Matches(@"shown: .*m_Rainbow", shows[2]);
+					// The trip goes on after the phone's language changes.
+					Assert.Matches(@"m_Label: Left:5\ds", run.PlayWith("--language de-DE", "tap Top OnStartTap", "screen Map", "show"));
 				} else {
 					Assert.Contains("m_CityLabel: Cat Island", shows[2]);
 					Assert.Matches(@"m_LabelTweet: (Cat Island!|Everyone here is a cat)", shows[2]);

@@ -64,10 +64,10 @@ public class SettingsTests
 				"type input Tama", "tap avatar3 OnClick", "tap ProfileSetting OkButtonTap", "wait 0.5", "show",
 				"tap Setting OnAvatarTap", "wait 0.5");
 
-			// The preset picture is copied out of the data folder, and the copy is sent.
+			// The preset picture is copied out of the data folder into the save folder, and the copy is sent.
 			Assert.Matches(@"OkButtonTap\s+log: Read size of upload image\s+log: Width: 64[^>]*> wait 0.5\s+log: Avatar from stream: avatar updated", output);
 			Assert.DoesNotContain("[ProfileSetting]", output);
-			Assert.Matches(@"> tap Setting OnAvatarTap\s+[^>]*log: Tama\s+log: Load icon from: .*avatar\.png\s+> wait", output);
+			Assert.Matches(@"> tap Setting OnAvatarTap\s+[^>]*log: Tama\s+log: Load icon from: " + Regex.Escape(Path.Combine(run.SaveDir, "avatar.png")) + @"\s+> wait", output);
 		}
 	}
 
@@ -107,12 +107,18 @@ public class SettingsTests
 			commands.AddRange(everyday);
 			commands.AddRange(everyday);
 			commands.AddRange(onetime);
+			// A link naming another app is refused too: anyone can write the name.
+			commands.Add("tap Notify OnOkTap");
+			string[] onetimeFromAnother = (string[])onetime.Clone();
+			onetimeFromAnother[4] = "tap SchemeManager SetFragment anotherapp";
+			commands.AddRange(onetimeFromAnother);
 			string[] shows = Regex.Split(run.Play(commands.ToArray()), "> show");
 
 			Assert.Matches(@"m_LabelGem: 15[\s\S]*\[Notify\]\s+m_Label: 5にゃんコインゲット", shows[1]);
 			Assert.Matches(@"m_LabelGem: 15[\s\S]*\[Notify\]\s+m_Label: このボーナスは1日1度までです。", shows[2]);
 			// The one-time bonus is capped at 20.
 			Assert.Matches(@"m_LabelGem: 35[\s\S]*\[Notify\]\s+m_Label: 20にゃんコインゲット", shows[3]);
+			Assert.Matches(@"m_LabelGem: 35[\s\S]*\[Notify\]\s+m_Label: このボーナスは1度しかもらえませんよ。", shows[4]);
 		}
 	}
 

@@ -103,13 +103,13 @@ public class ShopTests
 			string output = run.Play("tap Top OnStartTap", "wait 4", "tap Customer1 OnClick", "show", "tap NekoLevelUp OnOkTap",
 				"screen Proc", "show", "tap Food1 OnClick", "show", "tap NekoLevelUp OnStatusTap", "show");
 
-			Assert.Matches(@"\[NekoLevelUp\]\s+m_LabelLevelUp: Miro leveled up!\s+m_LabelSpeed: Selling speed: 11", After(output, "tap Customer1 OnClick"));
+			Assert.Matches(@"\[NekoLevelUp\]\s+m_LabelLevelUp: Miro leveled up!\s+m_LabelSpeed: Selling speed: 10", After(output, "tap Customer1 OnClick"));
 			Assert.Matches(@"> screen Proc[^>]*> show[^>]*Processor_001: Flat Bread 1/1 9\ds", output);
 			// Mike's 10% comes off the recipe already cooking.
 			string afterTake = Shown(output, "tap Food1 OnClick");
 			Assert.Matches(@"Processor_001: Flat Bread 1/1 8\ds", afterTake);
-			Assert.Matches(@"\[NekoLevelUp\]\s+m_LabelLevelUp: Mike leveled up!\s+m_LabelSpeed: Cooking speed: 11", afterTake);
-			Assert.Matches(@"\[NekoStatus\][^>]*m_NekoName: Mike[^>]*m_Speed: Cooking speed: 11", After(output, "OnStatusTap"));
+			Assert.Matches(@"\[NekoLevelUp\]\s+m_LabelLevelUp: Mike leveled up!\s+m_LabelSpeed: Cooking speed: 10", afterTake);
+			Assert.Matches(@"\[NekoStatus\][^>]*m_NekoName: Mike[^>]*m_Speed: Cooking speed: 10", After(output, "OnStatusTap"));
 		}
 	}
 

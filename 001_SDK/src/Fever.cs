@@ -36,6 +36,8 @@ public class Fever : MonoBehaviour {
 	/// アニメーション一時停止
 	/// </summary>
 	public virtual void Stop() {
+		// The return to the map waits in a coroutine; Play starts it again.
+		StopAllCoroutines();
 		m_AnimCar.Stop();
 		enabled						= false;
 	}

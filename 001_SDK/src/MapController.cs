@@ -42,9 +42,8 @@ public class MapController : MonoBehaviour
 	/// <returns>The access key.</returns>
 	private IEnumerator GetAccessKey()
 	{
-		// The date query value comes from local time, with "hh" as the 12-hour hour field and no
-		// AM/PM marker.
-		string date = DateTime.Now.ToString("yyyyMMddhhmmss");
+		// The date query value comes from local time, with "HH" as the 24-hour hour field.
+		string date = DateTime.Now.ToString("yyyyMMddHHmmss");
 		IEnumerator coroutine = mapTileNear.GetAccessKey(appId, date);
 		yield return StartCoroutine(coroutine);
 		

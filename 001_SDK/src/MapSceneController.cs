@@ -214,8 +214,8 @@ public class MapSceneController : SSStateController<MState> {
 
 	public static IEnumerator GetAccessKey()
 	{
-        // "hh" is the 12-hour clock, so morning and evening hours format the same.
-        string date = DateTime.Now.ToString("yyyyMMddhhmmss");
+        // "HH" is the 24-hour clock, so morning and evening hours differ.
+        string date = DateTime.Now.ToString("yyyyMMddHHmmss");
 
 		WWW www = new WWW(string.Format(map_authen_link, appId, date));
 		yield return www;

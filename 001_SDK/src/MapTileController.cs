@@ -76,7 +76,7 @@ public class MapTileController : MonoBehaviour
 		
 		// tileMatrix and scaleIndex are joined with a colon, e.g. "EPSG:900913" and "16" give
 		// tilematrix=EPSG:900913:16.
-		string url = "http://api-map-pre.lanvarex.com/v1/map?key=" + key + "&tilematrix=" + tileMatrix + ":" + scaleIndex + "&tilerow=" + tileRow + 
+		string url = "https://api-map-pre.lanvarex.com/v1/map?key=" + key + "&tilematrix=" + tileMatrix + ":" + scaleIndex + "&tilerow=" + tileRow + 
 			"&tilecol=" + tileCol + "&format=" + format + "&mapstyle=" + mapStyle + "&logo=" + logo + "&lang=" + lang;
 		
 		// EscapeUriString leaves '&', '=' and '?' as they are, so a parameter value containing
@@ -127,13 +127,16 @@ public class MapTileController : MonoBehaviour
 		}
 
 		// A UITexture takes priority over the renderer. renderer.material gives this object its
-		// own material instance, and with neither present nothing changes.
+		// own material instance, and with neither present nothing changes. The tile loaded before
+		// is destroyed, since www.texture makes a new texture each time.
 		if(texture != null)
 		{
+			Destroy(texture.mainTexture);
 			texture.mainTexture = www.texture;
 		}
 		else if(renderer != null)
 		{
+			Destroy(renderer.material.mainTexture);
 			renderer.material.mainTexture = www.texture;
 		}
 	}

@@ -110,6 +110,7 @@ public class ProcMakeController : SSController
             error = SelfProcLogic.InstantMakeFood(ProcId);
             if(error != DataError.NO_ERROR)
             {
+                m_InstantUsed = false;
                 PopUp.ConfirmProcNoGem(Global.L(error), delegate()
                 {
                 	SceneManager.Instance.PopUp("GemStore");

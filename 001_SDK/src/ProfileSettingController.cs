@@ -258,10 +258,10 @@ public class ProfileSettingController : SSController
         yield return www;
         if (string.IsNullOrEmpty(www.error) && www.texture != null)
         {
-            System.IO.File.WriteAllBytes(Application.persistentDataPath + "avatar.png", www.bytes);
+            System.IO.File.WriteAllBytes(Application.persistentDataPath + "/avatar.png", www.bytes);
             // Waits a frame after writing, before the path is handed to the upload.
             yield return new WaitForEndOfFrame();
-            callBack(Application.persistentDataPath + "avatar.png");
+            callBack(Application.persistentDataPath + "/avatar.png");
         }
     }
 

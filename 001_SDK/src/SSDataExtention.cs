@@ -28,14 +28,14 @@ public static class SSDataExtention
 	}
 
 	/// <summary>
-	/// SelfMove.ToDict and SelfOrder.ToDict save a DateTime as its ToString() in the current
-	/// culture, so the text is parsed back in the current culture.
+	/// SelfMove.ToDict and SelfOrder.ToDict save a DateTime as its text in the invariant culture,
+	/// so the text is parsed back in the invariant culture.
 	/// </summary>
 	public static DateTime ToDateTime(this object value) {
 		if (value is DateTime) {
 			return (DateTime)value;
 		}
-		return DateTime.Parse(value.ToString(), CultureInfo.CurrentCulture);
+		return DateTime.Parse(value.ToString(), CultureInfo.InvariantCulture);
 	}
 
 	public static List<int> ToListInt(this object value) {

@@ -53,12 +53,10 @@ public class SSTabController : MonoBehaviour
 	#region events/delegates
 	private void OnTap( SSTab selectTab )
 	{
+		if( m_AutoSelectWhenTap )
+			Select( selectTab );
 		if( onTap != null )
-		{
-			if( m_AutoSelectWhenTap )
-				Select( selectTab );
 			onTap( selectTab );
-		}
 	}
 	#endregion
 

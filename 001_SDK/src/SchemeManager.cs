@@ -69,7 +69,8 @@ public class SchemeManager : MonoBehaviour
 						bonusType = new System.Text.StringBuilder (_parameterHost);
 						appName = new System.Text.StringBuilder (_parameterFragment);
 						if (!string.IsNullOrEmpty (appName.ToString ())) {
-								string sourceAppBundleId = appName.ToString ();
+								// Any app can write the fragment, so the limits are kept for the scheme as a whole.
+								string sourceAppBundleId = SCHEME;
 								HandleBonus (sourceAppBundleId, bonusType.ToString (), _bonusNumber, appName.ToString (), true);
 						}
 				}

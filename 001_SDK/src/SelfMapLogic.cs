@@ -385,9 +385,8 @@ public class SelfMapLogic {
 	
 	// kiểm tra xem hệ thống đầy hay ko
 	public static bool IsFull() {
-		// Equality is used, so a total pushed past capacity by the uncapped add in Next does not
-		// count as full.
-		return m_Map.Capacity == TotalQuantity();
+		// A total pushed past capacity by the uncapped add in Next counts as full too.
+		return TotalQuantity() >= m_Map.Capacity;
 	}
 
 
@@ -800,8 +799,8 @@ public class SelfMapLogic {
 	// lấy speed hiện tại
 	public static int CurrentNekoSpeed() {
 		NekoMapData nekoData = NekoMap.GetDataByLevel(Map.NekoLevel);
-		// The extra 0.01 adds one point to the shown value, e.g. 0.25 shows as 26.
-		return Mathf.RoundToInt((nekoData.MatFindTimeDown + 0.01f) * 100);
+		// The extra 0.001 pushes values such as 0.24999 past the rounding edge, e.g. 0.25 shows as 25.
+		return Mathf.RoundToInt((nekoData.MatFindTimeDown + 0.001f) * 100);
 	}
 
 	private static void GetProbability(out float nekoP, out float moveP) {

@@ -1,6 +1,7 @@
 using UnityEngine;
 
 using System.Collections.Generic;
+using System.Globalization;
 using Ext = SSDataExtention;
 
 /// <summary>
@@ -75,10 +76,10 @@ public class SelfMove {
 		// kiểm tra
 		Dictionary<string, object> dict = new Dictionary<string, object>();
 		dict[KEY_MOVE_TYPE] = Type;
-		// Dates use DateTime.ToString with the current culture, so reading them back depends on
-		// parsing that same format.
-		dict[KEY_START_TIME] = StartTime.ToString();
-		dict[KEY_FINISH_TIME] = FinishTime.ToString();
+		// Dates are written in the invariant culture, so a change of the phone's language still
+		// reads them back.
+		dict[KEY_START_TIME] = StartTime.ToString(CultureInfo.InvariantCulture);
+		dict[KEY_FINISH_TIME] = FinishTime.ToString(CultureInfo.InvariantCulture);
 		dict[KEY_MAP_MOVED] = MapMoved;
 		dict[KEY_SHOP_MOVED] = ShopMoved;
 		dict[KEY_PROC_MOVED] = ProcMoved;

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 /// <summary>
 /// One customer order in a slot; FinishTime stays at Global.MaxDateTime until the order is finished
@@ -29,7 +30,7 @@ public class SelfOrder
 		Dictionary<string, object> dict = new Dictionary<string, object>();
 		dict[KEY_ID] = Id;
 		dict[KEY_IS_NEW] = IsNew;
-        dict[KEY_FINISH_TIME] = FinishTime;
+        dict[KEY_FINISH_TIME] = FinishTime.ToString(CultureInfo.InvariantCulture);
         return dict;
 	}
 }

@@ -154,7 +154,8 @@ public class SelfOrderLogic
     /// </summary>
     public static DataError FinishOrder(string slotId)
     {
-        if (!m_Orders.ListOrder.ContainsKey(slotId))
+        // A finished or deleted order waits in its slot until NextOrderRemain frees it.
+        if (!m_Orders.ListOrder.ContainsKey(slotId) || m_Orders.ListOrder[slotId].FinishTime != Global.MaxDateTime)
             return DataError.ORDER_NOT_EXIST;
 
         OrderData data = Order.GetById(m_Orders.ListOrder[slotId].Id);

@@ -499,9 +499,9 @@ public class SelfProcLogic
     public static int CurrentNekoSpeed()
     {
         var nekoData = NekoProc.GetDataByLevel(Procs.NekoLevel);
-        // The 0.01 pushes values such as 0.29999 past the rounding edge so the percentage shows
+        // The 0.001 pushes values such as 0.29999 past the rounding edge so the percentage shows
         // 30.
-        return Mathf.RoundToInt((nekoData.FoodMakeTimeDown + 0.01f) * 100);
+        return Mathf.RoundToInt((nekoData.FoodMakeTimeDown + 0.001f) * 100);
     }
 
     /// <summary>

@@ -159,6 +159,8 @@ public class SelfShopLogic
 
     public static int MaxStoryIndexPrev()
     {
+        // Level 1 has no previous level to read, so it returns 0.
+        if (m_Shop.CarLevel == 1) return 0;
         StoreCarData data = StoreCar.GetDataByLevel(m_Shop.CarLevel - 1);
         return data.StoryUnlock;
     }
@@ -460,8 +462,8 @@ public class SelfShopLogic
     public static int CurrentNekoSpeed()
     {
         NekoShopData data = NekoShop.GetDataByLevel(Shop.NekoLevel);
-        // Fraction to percent with 0.01 added. A value of 0.25 gives 26.
-        return Mathf.RoundToInt((data.FoodSellTimeDown + 0.01f) * 100);
+        // Fraction to percent with 0.001 added against rounding. A value of 0.25 gives 25.
+        return Mathf.RoundToInt((data.FoodSellTimeDown + 0.001f) * 100);
     }
 
     /// <summary>

@@ -243,7 +243,8 @@ public class ShareController : MonoBehaviour
 	{
 		if (this.shareInfo != null) {
 			byte[] imageBytes;
-			WWW www = new WWW (this.shareInfo.imgPath);
+			// A plain file path needs the file scheme; a path with its own scheme (jar:file:// on Android) keeps it.
+			WWW www = new WWW (this.shareInfo.imgPath.Contains ("://") ? this.shareInfo.imgPath : "file://" + this.shareInfo.imgPath);
 			while (!www.isDone) {
 			}
 			imageBytes = www.bytes;

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
+using System.Globalization;
 
 public class TimeManager : MonoBehaviour
 {
@@ -40,13 +41,13 @@ public class TimeManager : MonoBehaviour
 
 		private void GetLastTime ()
 		{
-				string time = PlayerPrefs.GetString (GetLastTimeKey (), TimeNow ().ToString ());
-				m_LastTime = Convert.ToDateTime (time);
+				string time = PlayerPrefs.GetString (GetLastTimeKey (), TimeNow ().ToString (CultureInfo.InvariantCulture));
+				m_LastTime = Convert.ToDateTime (time, CultureInfo.InvariantCulture);
 		}
 
 		public void SaveLastTime ()
 		{
-				PlayerPrefs.SetString (GetLastTimeKey (), m_LastTime.ToString ());
+				PlayerPrefs.SetString (GetLastTimeKey (), m_LastTime.ToString (CultureInfo.InvariantCulture));
 		}
 
 		public void ResetToTimeNow ()
