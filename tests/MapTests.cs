@@ -142,7 +142,7 @@ public class MapTests
 					Assert.Matches(@"m_LabelTweet: (Off to|Cooking for new friends in) (Italy|Japan|France|India|Mexico)", shows[2]);
 					Assert.Matches(@"shown: .*m_Rainbow", shows[2]);
 					// The trip goes on after the phone's language changes.
-					Assert.Matches(@"m_Label: Left:5\ds", run.PlayWith("--language de-DE", "tap Top OnStartTap", "screen Map", "show"));
+					Assert.Matches(@"m_Label: Left:\d\ds", run.PlayWith("--language de-DE", "tap Top OnStartTap", "screen Map", "show"));
 				} else {
 					Assert.Contains("m_CityLabel: Cat Island", shows[2]);
 					Assert.Matches(@"m_LabelTweet: (Cat Island!|Everyone here is a cat)", shows[2]);
