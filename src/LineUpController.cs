@@ -35,17 +35,17 @@ public class LineUpController : SSController
 	{
 		this.m_SlotId = (string)data;
 		this.m_Data = SelfTruckLogic.Truck;
-		foreach (LineUpFood current in this.m_Foods)
+		foreach (LineUpFood food in this.m_Foods)
 		{
 			// Detach before Destroy, which only takes effect at frame end, so Reposition does not
 			// lay out the dying entries.
-			current.transform.parent = null;
-			UnityEngine.Object.Destroy(current.gameObject);
+			food.transform.parent = null;
+			UnityEngine.Object.Destroy(food.gameObject);
 		}
 		this.m_Foods.Clear();
-		foreach (KeyValuePair<string, long> keyValuePair in this.m_Data.ListFood)
+		foreach (KeyValuePair<string, long> stock in this.m_Data.ListFood)
 		{
-			this.CreateFood(keyValuePair.Key, keyValuePair.Value);
+			this.CreateFood(stock.Key, stock.Value);
 		}
 		this.m_Grid.Reposition();
 	}
@@ -65,8 +65,8 @@ public class LineUpController : SSController
 
 	private void OnFoodTap(string id)
 	{
-		DataError dataError = SelfShopLogic.BringToSell(id, this.m_SlotId);
-		if (dataError == DataError.NO_ERROR)
+		DataError error = SelfShopLogic.BringToSell(id, this.m_SlotId);
+		if (error == DataError.NO_ERROR)
 		{
 			if (this.onSelectFood != null)
 			{
@@ -86,16 +86,16 @@ public class LineUpController : SSController
 		{
 			return;
 		}
-		GameObject gameObject = UnityEngine.Object.Instantiate(this.m_FoodPrefab) as GameObject;
-		gameObject.name = "LineUpFood" + id;
-		LineUpFood component = gameObject.GetComponent<LineUpFood>();
-		component.Set(id, quantity);
-		component.onSelectFood += new LineUpFood.OnSelectFoodDelegate(this.OnFoodTap);
-		gameObject.transform.parent = this.m_Grid.transform;
+		GameObject foodObject = UnityEngine.Object.Instantiate(this.m_FoodPrefab) as GameObject;
+		foodObject.name = "LineUpFood" + id;
+		LineUpFood food = foodObject.GetComponent<LineUpFood>();
+		food.Set(id, quantity);
+		food.onSelectFood += new LineUpFood.OnSelectFoodDelegate(this.OnFoodTap);
+		foodObject.transform.parent = this.m_Grid.transform;
 		// Reset scale and position after parenting so the grid's own scale does not distort the
 		// entry.
-		gameObject.transform.localScale = Vector3.one;
-		gameObject.transform.localPosition = Vector3.zero;
-		this.m_Foods.Add(component);
+		foodObject.transform.localScale = Vector3.one;
+		foodObject.transform.localPosition = Vector3.zero;
+		this.m_Foods.Add(food);
 	}
 }
