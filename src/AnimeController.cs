@@ -18,8 +18,7 @@ public class AnimeController : SSController {
 	}
 
 	public override void OnSet(object data){
-		var d = (AnimeData)data;
-		Set(d);
+		Set((AnimeData)data);
 	}
 
 	public override IEnumerator OnStartWithoutSceneManager() {

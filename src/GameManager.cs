@@ -72,14 +72,14 @@ public class GameManager : MonoBehaviour {
 			string map = Localization.instance.Get(LocalizeKey.NOTIFY_BAG_FULL);
 			string proc = Localization.instance.Get(LocalizeKey.NOTIFY_ALL_PROCS_DONE);
 			string shop = Localization.instance.Get(LocalizeKey.NOTIFY_ALL_FOODS_SOLD);
-			string id = notification["alertBody"].ToString();
-			if (id == map) {
+			string body = notification["alertBody"].ToString();
+			if (body == map) {
 				SceneManager.Instance.Screen(SceneName.MAP);
 			}
-			else if (id == proc) {
+			else if (body == proc) {
 				SceneManager.Instance.Screen(SceneName.PROC);
 			}
-			else if (id == shop) {
+			else if (body == shop) {
 				SceneManager.Instance.Screen(SceneName.SHOP);
 			}
 		}

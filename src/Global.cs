@@ -180,12 +180,12 @@ public class Global
 		return "img-fever-tweet-12.png";
 	}
 	
-	public static string L(string s, params object[] args)
+	public static string L(string key, params object[] args)
 	{
-		string ret = Localization.instance.Get(s);
+		string text = Localization.instance.Get(key);
 		// Fills {0}, {1}… from args. Unmatched braces in the localized text throw FormatException.
-		ret = string.Format(ret, args);
-		return ret;
+		text = string.Format(text, args);
+		return text;
 	}
 	
 	public static string L(DataError e)
