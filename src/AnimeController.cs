@@ -41,7 +41,7 @@ public class AnimeController : SSController {
 
 		switch (data.AnimeType) {
 			case AnimeType.MOVING:
-				SoundManager.Instance.PlayBGM("bgmMap", true);
+				SoundManager.Instance.PlayBGM(BGM.MOVE, true);
 				prefab = m_PrefabMoving;
 				break;
 			case AnimeType.FEVER:
@@ -51,7 +51,7 @@ public class AnimeController : SSController {
 				if (SceneManager.Instance != null) {
 					SceneManager.Instance.ClearGlobalBgm();
 				}
-				SoundManager.Instance.PlayBGM("bgmMap", true);
+				SoundManager.Instance.PlayBGM(BGM.BACK, true);
 				prefab = m_PrefabBack;
 				break;
 		}
@@ -78,11 +78,11 @@ public class AnimeController : SSController {
 		if (m_AnimeData != null) {
 			switch (m_AnimeData.AnimeType) {
 				case AnimeType.MOVING:
-					SoundManager.Instance.PlayBGM("bgmMap", true);
+					SoundManager.Instance.PlayBGM(BGM.MOVE, true);
 					break;
 				case AnimeType.BACK:
 					SceneManager.Instance.ClearGlobalBgm();
-					SoundManager.Instance.PlayBGM("bgmMap", true);
+					SoundManager.Instance.PlayBGM(BGM.BACK, true);
 					break;
 			}
 		}

@@ -37,7 +37,7 @@ public class ConfirmController : SSController
 
 	private void OnOkTap()
 	{
-		SoundManager.Instance.PlaySE("seBtn", 1f);
+		SoundManager.Instance.PlaySE(SE.BUTTON, 1f);
 		// Close before running the callback so a callback that opens another pop-up is not closed
 		// by this call.
 		SceneManager.Instance.Close(true);
@@ -49,7 +49,7 @@ public class ConfirmController : SSController
 
 	private void OnCancelTap()
 	{
-		SoundManager.Instance.PlaySE("se-btn-close", 1f);
+		SoundManager.Instance.PlaySE(SE.BUTTON_CLOSE, 1f);
 		SceneManager.Instance.Close(true);
 		if (this.onCancelTap != null)
 		{

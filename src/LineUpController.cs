@@ -59,7 +59,7 @@ public class LineUpController : SSController
 
 	private void OnCloseTap()
 	{
-		SoundManager.Instance.PlaySE("se-btn-close", 1f);
+		SoundManager.Instance.PlaySE(SE.BUTTON_CLOSE, 1f);
 		SceneManager.Instance.Close(false);
 	}
 
