@@ -36,12 +36,12 @@ public class Back : Fever {
 
 	protected override IEnumerator IEBackToMap() {
 		yield return new WaitForSeconds(m_AnimeTime);
-        SceneManager.Instance.Screen("Map", null, 
+        SceneManager.Instance.Screen(SceneName.MAP, null, 
             delegate(SSController ctrl) {
                 var mapController = (MapSceneController)ctrl;
-                if (m_FeverType == "Fever") {
+                if (m_FeverType == MoveType.Fever) {
                     mapController.SetPreviousMap();
-                } else if (m_FeverType == "FeverSpecial") {
+                } else if (m_FeverType == MoveType.FeverSpecial) {
                     mapController.SetPreviousMap();
                 }
             }, null

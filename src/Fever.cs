@@ -63,6 +63,6 @@ public class Fever : MonoBehaviour {
 
 	protected virtual IEnumerator IEBackToMap() {
 		yield return new WaitForSeconds(m_AnimeTime);
-        SceneManager.Instance.Screen("Map", null, delegate(SSController ctrl) {}, null);
+        SceneManager.Instance.Screen(SceneName.MAP, null, delegate(SSController ctrl) {}, null);
 	}
 }
