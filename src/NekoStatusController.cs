@@ -44,8 +44,7 @@ public class NekoStatusController : SSController
 		// data must box the cat type as an int; null throws. An unlisted type leaves the grid
 		// empty.
 		this.m_NekoType = (NekoType)(int)data;
-		NekoType nekoType = this.m_NekoType;
-		switch (nekoType)
+		switch (this.m_NekoType)
 		{
 		case NekoType.KURO:
 		{
@@ -68,80 +67,80 @@ public class NekoStatusController : SSController
 
 	private void OnOkTap()
 	{
-		SoundManager.Instance.PlaySE("seBtn", 1f);
+		SoundManager.Instance.PlaySE(SE.BUTTON, 1f);
 		SceneManager.Instance.Close(false);
 	}
 
 	private void SetKuro()
 	{
-		bool flag = SelfMapLogic.IsNekoMaxLevel();
-		this.m_LabelMax.gameObject.SetActive(flag);
-		if (!flag)
+		bool isMaxLevel = SelfMapLogic.IsNekoMaxLevel();
+		this.m_LabelMax.gameObject.SetActive(isMaxLevel);
+		if (!isMaxLevel)
 		{
 			NekoMapData nextLevelNekoData = SelfMapLogic.GetNextLevelNekoData();
 			// Id and quantity lists are parallel; index i in both describes one material.
 			int count = nextLevelNekoData.RequireMatId.Count;
 			for (int i = 0; i < count; i++)
 			{
-				string item = nextLevelNekoData.RequireMatId[i];
+				string matId = nextLevelNekoData.RequireMatId[i];
 				// Progress counts materials found by the cat; Miro counts food sold, Mike food
 				// made.
-				long current = DataExtention.Quantity<string>(SelfTruckLogic.Truck.ListMatFoundNeko, item);
-				int num = nextLevelNekoData.RequireMatQuantity[i];
-				this.CreateItem(ItemType.MAT, item, num, current);
+				long current = DataExtention.Quantity<string>(SelfTruckLogic.Truck.ListMatFoundNeko, matId);
+				int require = nextLevelNekoData.RequireMatQuantity[i];
+				this.CreateItem(ItemType.MAT, matId, require, current);
 			}
 		}
-		this.m_NekoStatus.Set(NekoType.KURO, SelfMapLogic.CurrentNekoSpeed(), flag);
+		this.m_NekoStatus.Set(NekoType.KURO, SelfMapLogic.CurrentNekoSpeed(), isMaxLevel);
 	}
 
 	private void SetMiro()
 	{
-		bool flag = SelfShopLogic.IsNekoMaxLevel();
-		this.m_LabelMax.gameObject.SetActive(flag);
-		if (!flag)
+		bool isMaxLevel = SelfShopLogic.IsNekoMaxLevel();
+		this.m_LabelMax.gameObject.SetActive(isMaxLevel);
+		if (!isMaxLevel)
 		{
 			NekoShopData nextLevelNekoData = SelfShopLogic.GetNextLevelNekoData();
 			int count = nextLevelNekoData.RequireFoodId.Count;
 			for (int i = 0; i < count; i++)
 			{
-				string item = nextLevelNekoData.RequireFoodId[i];
-				long current = DataExtention.Quantity<string>(SelfTruckLogic.Truck.ListFoodSoldNeko, item);
-				int num = nextLevelNekoData.RequireFoodQuantity[i];
-				this.CreateItem(ItemType.FOOD, item, num, current);
+				string foodId = nextLevelNekoData.RequireFoodId[i];
+				long current = DataExtention.Quantity<string>(SelfTruckLogic.Truck.ListFoodSoldNeko, foodId);
+				int require = nextLevelNekoData.RequireFoodQuantity[i];
+				this.CreateItem(ItemType.FOOD, foodId, require, current);
 			}
 		}
-		this.m_NekoStatus.Set(NekoType.MIRO, SelfShopLogic.CurrentNekoSpeed(), flag);
+		this.m_NekoStatus.Set(NekoType.MIRO, SelfShopLogic.CurrentNekoSpeed(), isMaxLevel);
 	}
 
 	private void SetMike()
 	{
-		bool flag = SelfProcLogic.IsNekoMaxLevel();
-		this.m_LabelMax.gameObject.SetActive(flag);
-		if (!flag)
+		bool isMaxLevel = SelfProcLogic.IsNekoMaxLevel();
+		this.m_LabelMax.gameObject.SetActive(isMaxLevel);
+		if (!isMaxLevel)
 		{
 			NekoProcData nextLevelNekoData = SelfProcLogic.GetNextLevelNekoData();
 			int count = nextLevelNekoData.RequireFoodId.Count;
 			for (int i = 0; i < count; i++)
 			{
-				string item = nextLevelNekoData.RequireFoodId[i];
-				long current = DataExtention.Quantity<string>(SelfTruckLogic.Truck.ListFoodMadeNeko, item);
-				int num = nextLevelNekoData.RequireFoodQuantity[i];
-				this.CreateItem(ItemType.FOOD, item, num, current);
+				string foodId = nextLevelNekoData.RequireFoodId[i];
+				long current = DataExtention.Quantity<string>(SelfTruckLogic.Truck.ListFoodMadeNeko, foodId);
+				int require = nextLevelNekoData.RequireFoodQuantity[i];
+				this.CreateItem(ItemType.FOOD, foodId, require, current);
 			}
 		}
-		this.m_NekoStatus.Set(NekoType.MIKE, SelfProcLogic.CurrentNekoSpeed(), flag);
+		this.m_NekoStatus.Set(NekoType.MIKE, SelfProcLogic.CurrentNekoSpeed(), isMaxLevel);
 	}
 
 	private NekoStatusItem CreateItem(ItemType type, string itemId, int require, long current)
 	{
-		GameObject gameObject = UnityEngine.Object.Instantiate(this.m_StatusItemPrefab) as GameObject;
-		NekoStatusItem component = gameObject.GetComponent<NekoStatusItem>();
-		component.Set(type, itemId, require, current);
+		GameObject go = UnityEngine.Object.Instantiate(this.m_StatusItemPrefab) as GameObject;
+		NekoStatusItem item = go.GetComponent<NekoStatusItem>();
+		item.Set(type, itemId, require, current);
 		// Reset after parenting so the row keeps no leftover transform; the grid positions it.
-		gameObject.transform.parent = this.m_Grid.transform;
-		gameObject.transform.localScale = Vector3.one;
-		gameObject.transform.localPosition = Vector3.zero;
-		this.m_List.Add(component);
-		return component;
+		go.transform.parent = this.m_Grid.transform;
+		go.transform.localScale = Vector3.one;
+		go.transform.localPosition = Vector3.zero;
+		this.m_List.Add(item);
+		return item;
 	}
 }
