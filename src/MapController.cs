@@ -79,8 +79,7 @@ public class MapController : MonoBehaviour
 	/// <param name="scale">Scale.</param>
 	private int[] GetTileNumber(double longitude, double latitude, int scale)
 	{
-		int[] point = globalMercator.LonlatToMapTileNumber(longitude, latitude, scale);
-		return point;
+		return globalMercator.LonlatToMapTileNumber(longitude, latitude, scale);
 	}
 
 	/// <summary>

@@ -412,12 +412,12 @@ public class MapSceneController : SSStateController<MState> {
 		// half that width so the bag grows evenly on both sides. For example, level 3 with a 40 px
 		// slot adds 80 px and moves the container 40 px left.
 		var xIncrease = (level - 1) * m_MatDefaultW;
-		var vector = m_MatContainer.transform.localPosition;
-		vector.x = m_BagDefaultX - (float)(xIncrease / 2);
+		var position = m_MatContainer.transform.localPosition;
+		position.x = m_BagDefaultX - (float)(xIncrease / 2);
 		// One more item fits on each row per bag level, matching the added width.
 		m_MatContainer.maxPerLine = m_MaxPerLineDefaut + level - 1;
-		m_MatContainer.transform.localPosition = vector;
-		m_MatContainerTemp.transform.localPosition = vector;
+		m_MatContainer.transform.localPosition = position;
+		m_MatContainerTemp.transform.localPosition = position;
 		m_BagBody.width = m_BagBodyDefaultW + xIncrease;
 		m_BagCover.width = m_BagCoverDefaultW + xIncrease;
 		// The cancel button's collider is resized to the cover so the whole widened bag stays
@@ -431,8 +431,7 @@ public class MapSceneController : SSStateController<MState> {
 		}
 		m_MatList.Clear();
 
-		var matList = SelfMapLogic.Map.ListMat;
-		foreach (var keyValuePair in matList) {
+		foreach (var keyValuePair in SelfMapLogic.Map.ListMat) {
 			// Each unit of a material gets its own object; a count of 3 creates three icons.
 			for (int i = 0; i < keyValuePair.Value; i ++ ) {
 				CreateMaterial(keyValuePair.Key);
@@ -622,13 +621,12 @@ public class MapSceneController : SSStateController<MState> {
 	}
 
 	public void SetMapFever(){
-		var movingType = SelfMoveLogic.Moving.Type;
-		switch (movingType)
+		switch (SelfMoveLogic.Moving.Type)
 		{
-		case "Fever":
+		case MoveType.Fever:
 			SetMapFeverNormal();
 			break;
-		case "FeverSpecial":
+		case MoveType.FeverSpecial:
 			SetMapFeverSpecial();
 			break;
 		default:
@@ -701,7 +699,7 @@ public class MapSceneController : SSStateController<MState> {
 				// The map is saved for reuse only when the player is not on a bonus trip, so the
 				// saved image always shows a real location.
 				if(!SelfMoveLogic.IsMovingNow() || !SelfMoveLogic.IsFeverType()){
-					string filePathPrevious = Application.persistentDataPath + "/temp_map.png";
+					string filePathPrevious = Application.persistentDataPath + "/" + Global.TEMP_MAP_IMAGE;
 					SSMapView.Instance.SaveImage(filePathPrevious);
 				}
 			}
@@ -725,9 +723,9 @@ public class MapSceneController : SSStateController<MState> {
 		PopUp.Notify(Global.L("can not get location info"), "img-error");
 	}
 
-	public void OnGetLocationSuccess(double latitudeDelta, double longitudeDelta) {
-		Debug.Log("OnGetLocationSuccess Unity Log: " + latitudeDelta + "," + longitudeDelta);
-		m_CurrentLoc = new SelfLoc((float)latitudeDelta, (float)longitudeDelta);
+	public void OnGetLocationSuccess(double latitude, double longitude) {
+		Debug.Log("OnGetLocationSuccess Unity Log: " + latitude + "," + longitude);
+		m_CurrentLoc = new SelfLoc((float)latitude, (float)longitude);
 		if (SelfMoveLogic.IsFeverSpecial()) {
 			SetMapFeverSpecial();
 		} else {
@@ -768,7 +766,7 @@ public class MapSceneController : SSStateController<MState> {
 			SceneManager.Instance.SetGlobalBgm("bgmFeverSp");
 			SetMapFeverSpecial();
 		}
-		SceneManager.Instance.Screen("Anime", new AnimeData(AnimeType.FEVER));
+		SceneManager.Instance.Screen(SceneName.ANIME, new AnimeData(AnimeType.FEVER));
 	}
 
 	public void CheckIn(bool isCheckInByAuto = false) {
@@ -827,8 +825,7 @@ public class MapSceneController : SSStateController<MState> {
 			if (IsCheckSameCity) {
 				// When IsCheckSameCity is set, staying in the same city counts as no movement
 				// whatever the distance; otherwise the distance threshold decides.
-				bool isSameCity = (String.Compare(SelfMapLogic.Map.CurrentCity, curCity) == 0);
-				isNoMoving = isSameCity;
+				isNoMoving = (String.Compare(SelfMapLogic.Map.CurrentCity, curCity) == 0);
 			} else {
 				isNoMoving = curKm < Default.DEFAULT_MIN_MOVING_DISTANCE;
 			}
@@ -847,8 +844,7 @@ public class MapSceneController : SSStateController<MState> {
 				// The moving animation plays only when the meter was not already full before this
 				// check-in; a bonus trip that is already waiting skips it.
 				if (!hasReachFever) {
-					float endPercent = resultPercent;
-					SceneManager.Instance.Screen("Anime", new AnimeData(AnimeType.MOVING, new MovingData(startPercent, endPercent, curKm)));
+					SceneManager.Instance.Screen(SceneName.ANIME, new AnimeData(AnimeType.MOVING, new MovingData(startPercent, resultPercent, curKm)));
 				}
 			}
 		} else {
@@ -953,10 +949,10 @@ public class MapSceneController : SSStateController<MState> {
 			error = SelfMapLogic.InstantFullBag();
 			if (error != DataError.NO_ERROR) {
 				PopUp.ConfirmMapNoGem(Global.L(error), () => {
-					SceneManager.Instance.PopUp("GemStore");
+					SceneManager.Instance.PopUp(SceneName.GEM_STORE);
 				});
 			} else {
-				SoundManager.Instance.PlaySE("se-nyancoin-use");
+				SoundManager.Instance.PlaySE(SE.GEM_USE);
 				m_BagAnimation.Play("Shake");
 				GameManager.Instance.PlayEffect(m_LevelUpEffectPrefab, m_BagAnimation.transform.parent, 0.33f, m_BagAnimation.transform.localPosition, 0.15f);
 			}
@@ -995,7 +991,7 @@ public class MapSceneController : SSStateController<MState> {
 
 	IEnumerator IEProcShake(float time){
 		yield return new WaitForSeconds(time);
-           SoundManager.Instance.PlaySE("se-get-material");
+           SoundManager.Instance.PlaySE(SE.GOT_MAT);
 		EventManager.ShakeMenuProc();
 	}
 
@@ -1019,7 +1015,7 @@ public class MapSceneController : SSStateController<MState> {
 	}
 
 	private void OnMaterialGetFinish() {
-		if (SceneManager.Instance.IsSceneActive("Confirm")) {
+		if (SceneManager.Instance.IsSceneActive(SceneName.CONFIRM)) {
 			SceneManager.Instance.Close();
 		}
 		SetBag(BagStatus.WAIT_TAKE_MATERIAL, true);
@@ -1071,7 +1067,7 @@ public class MapSceneController : SSStateController<MState> {
 	}
 
 	private void OnTweetTap() {
-		SoundManager.Instance.PlaySE("seBtn");
+		SoundManager.Instance.PlaySE(SE.BUTTON);
 		ActiveTweet(false);
 		TweetManager.Instance.ResetToTimeNow();
 	}
@@ -1083,16 +1079,15 @@ public class MapSceneController : SSStateController<MState> {
 
 	private void ChangeTweet() {
 		if (SelfMoveLogic.IsMovingNow()) {
-			var movingType = SelfMoveLogic.Moving.Type;
-			switch (movingType)
+			switch (SelfMoveLogic.Moving.Type)
 			{
-				case "Moving":
+				case MoveType.Moving:
 					SetTweetMoving();
 					break;
-				case "Fever":
+				case MoveType.Fever:
 					SetTweetFever();
 					break;
-				case "FeverSpecial":
+				case MoveType.FeverSpecial:
 					SetTweetFeverSpecial();
 					break;
 				default:
@@ -1104,22 +1099,21 @@ public class MapSceneController : SSStateController<MState> {
 	}
 
 	private void SetTweetNormal() {
-		int level =  SelfShopLogic.Shop.CarLevel;
-		List<MapTweetData> list = MapTweet.GetDataByTagAndRequire("Normal", level);
+		List<MapTweetData> list = MapTweet.GetDataByTagAndRequire("Normal", SelfShopLogic.Shop.CarLevel);
 		int rnd = UnityEngine.Random.Range(0, list.Count);
 		m_LabelTweet.text = list[rnd].Tweet;
 		m_NekoImageTweet.spriteName = Global.NekoTweetSpriteName(list[rnd].Neko);
 	}
 
 	private void SetTweetMoving() {
-		var kmCurrent = SelfMapLogic.GetCurrentCityCount();
+		var cityVisitCount = SelfMapLogic.GetCurrentCityCount();
 		var level = 0;
 
 		// MoveLevels is scanned in order and the first threshold not above the count wins, so the
 		// list must run from highest to lowest.
 		foreach (var lvl in MapTweet.MoveLevels)
 		{
-			if (kmCurrent >= lvl) 
+			if (cityVisitCount >= lvl) 
 			{
 				level = lvl;
 				break;
@@ -1167,7 +1161,7 @@ public class MapSceneController : SSStateController<MState> {
 		// start an automatic check-in.
 		m_PreventCheckedIn = true;
 		yield return null;
-		SoundManager.Instance.PlaySE("se-store-buy");
+		SoundManager.Instance.PlaySE(SE.STORE_BUY);
 		m_PreventCheckedIn = false;
 		m_BagAnimation.Play("Shake");
 		GameManager.Instance.PlayEffect(m_LevelUpEffectPrefab, m_BagAnimation.transform.parent, 0.33f, m_BagAnimation.transform.localPosition, 0.15f);
@@ -1180,7 +1174,7 @@ public class MapSceneController : SSStateController<MState> {
 	private IEnumerator IECarLevelUp(){
 		m_PreventCheckedIn = true;
 		yield return null;
-		SoundManager.Instance.PlaySE("se-store-buy");
+		SoundManager.Instance.PlaySE(SE.STORE_BUY);
 		m_PreventCheckedIn = false;
 		// The car first shows the previous level's sprite, then swaps to the new one 0.2 seconds
 		// into the effect.
@@ -1190,7 +1184,7 @@ public class MapSceneController : SSStateController<MState> {
 		yield return new WaitForSeconds(0.2f);
 		SetMapCarImage(SelfShopLogic.Shop.CarLevel);
 		yield return new WaitForSeconds(0.8f);
-		SceneManager.Instance.PopUp("Story", new StoryData(SelfShopLogic.MaxStoryIndexPrev(), SelfShopLogic.MaxStoryIndex()), (ctrl) => {
+		SceneManager.Instance.PopUp(SceneName.STORY, new StoryData(SelfShopLogic.MaxStoryIndexPrev(), SelfShopLogic.MaxStoryIndex()), (ctrl) => {
 			var controller = (StoryController)ctrl;
 			// The story finish handler is attached when the popup opens and detached when it
 			// closes, so it fires only for this story.
@@ -1209,7 +1203,7 @@ public class MapSceneController : SSStateController<MState> {
 		m_Neko.Lock();
 		m_PreventCheckedIn = true;
 		yield return null;
-		SoundManager.Instance.PlaySE("se-store-buy");
+		SoundManager.Instance.PlaySE(SE.STORE_BUY);
 		m_Neko.Lock();
 		m_PreventCheckedIn = false;
 		m_Neko.StopAnim();
