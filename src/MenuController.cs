@@ -77,40 +77,37 @@ public class MenuController : SSController
 	public override void OnSet(object data)
 	{
 		// Recheck on every show because "new" events may have fired while the menu was hidden.
-		bool isNoNew = SelfNoteLogic.IsNoNew();
-		this.m_NoteNew.SetActive(!isNoNew);
+		this.m_NoteNew.SetActive(!SelfNoteLogic.IsNoNew());
 	}
 
 	private void OnScreenStartChange(string sceneName)
 	{
-		string selectedName = sceneName;
 		// Keep the highlighted tab in line with the screen being opened, including screens not
 		// opened from a tab.
-		this.m_TabMenu.Select(selectedName);
+		this.m_TabMenu.Select(sceneName);
 	}
 
 	private void OnMenuTab(SSTab tab)
 	{
 		// Ignore tab taps while the "Anime" scene is active or queued.
-		if (!SceneManager.Instance.IsSceneActiveOrInQueue("Anime"))
+		if (!SceneManager.Instance.IsSceneActiveOrInQueue(SceneName.ANIME))
 		{
-			SoundManager.Instance.PlaySE("seBtn", 1f);
-			string tabName = tab.TabName;
-			SSSceneManager.Instance.Screen(tabName, null, null, null);
+			SoundManager.Instance.PlaySE(SE.BUTTON, 1f);
+			SSSceneManager.Instance.Screen(tab.TabName, null, null, null);
 		}
 	}
 
 	private void OnGemBuyTap()
 	{
-		SoundManager.Instance.PlaySE("seBtn", 1f);
-		SceneManager.Instance.PopUp("GemStore", null, null, null);
+		SoundManager.Instance.PlaySE(SE.BUTTON, 1f);
+		SceneManager.Instance.PopUp(SceneName.GEM_STORE, null, null, null);
 		GoogleAnalytics.SendEvent(Localization.instance.Get("action"), Localization.instance.Get("ga_gem_store_button_tap"), string.Empty, 0L);
 	}
 
 	private void OnSettingTap()
 	{
-		SoundManager.Instance.PlaySE("seBtn", 1f);
-		SceneManager.Instance.PopUp("Setting", null, null, null);
+		SoundManager.Instance.PlaySE(SE.BUTTON, 1f);
+		SceneManager.Instance.PopUp(SceneName.SETTING, null, null, null);
 		GoogleAnalytics.SendEvent(Localization.instance.Get("action"), Localization.instance.Get("ga_setting"), string.Empty, 0L);
 	}
 

@@ -67,11 +67,11 @@ public class Moving : Fever {
 
 	// バーが満タンになったらマップ画面に戻る
 	private void OnBarMax(TweenWidth tween) {
-		SceneManager.Instance.Screen("Map", null, null, null);
+		SceneManager.Instance.Screen(SceneName.MAP, null, null, null);
 	}
 
 	protected override IEnumerator IEBackToMap() {
 		yield return new WaitForSeconds(m_AnimeTime);
-		SceneManager.Instance.Screen("Map", null, null, null);
+		SceneManager.Instance.Screen(SceneName.MAP, null, null, null);
 	}
 }

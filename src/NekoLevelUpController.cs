@@ -25,7 +25,7 @@ public class NekoLevelUpController : SSController
     }
     
     public override void OnSet(object data) {
-        SoundManager.Instance.PlaySE("se-level-up");
+        SoundManager.Instance.PlaySE(SE.LEVEL_UP);
         
         // OnSet can run again on this same instance, so rows from the previous showing are removed
         // first.
@@ -58,15 +58,15 @@ public class NekoLevelUpController : SSController
     }
     
     private void OnOkTap() {
-        SoundManager.Instance.PlaySE("seBtn");
+        SoundManager.Instance.PlaySE(SE.BUTTON);
         SceneManager.Instance.Close(false);
     }
     
     private void OnStatusTap() {
-        SoundManager.Instance.PlaySE("seBtn");
+        SoundManager.Instance.PlaySE(SE.BUTTON);
         // m_NekoType is still read after Close, so the status screen opens for this cat.
         SceneManager.Instance.Close(true);
-        SceneManager.Instance.PopUp("NekoStatus", m_NekoType);
+        SceneManager.Instance.PopUp(SceneName.NEKO_STATUS, m_NekoType);
     }
     
     private void SetKuro() {
