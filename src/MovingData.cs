@@ -4,9 +4,9 @@ using UnityEngine;
 /// Bar fill fractions, from and to, in 0..1, plus the km gained in this move.
 /// </summary>
 public class MovingData {
-	public MovingData(float f, float t, float km){
-		PercentFrom 	= f;
-		PercentTo		= t;
+	public MovingData(float percentFrom, float percentTo, float km){
+		PercentFrom 	= percentFrom;
+		PercentTo		= percentTo;
 		Km				= km;
 	}
 

@@ -33,8 +33,8 @@ public class NoteAchi : MonoBehaviour
 
 		// The stored value is the last claimed tier index, so adding 1 gives the next tier. Once
 		// it equals the tier count, every tier is done.
-		int note = SelfNoteLogic.Note.ListAchievement[Tag] + 1;
-		if(note == data.RequireQuantity.Count)
+		int nextTier = SelfNoteLogic.Note.ListAchievement[Tag] + 1;
+		if(nextTier == data.RequireQuantity.Count)
 		{
 			m_LabelGemBonus.gameObject.SetActive(false);
 			m_LabelDescription.gameObject.SetActive(false);
@@ -43,8 +43,8 @@ public class NoteAchi : MonoBehaviour
 		}
 		else
 		{
-			m_LabelGemBonus.text = data.Gem[note].ToString();
-			m_LabelDescription.text = string.Format(data.Description, data.RequireQuantity[note]);
+			m_LabelGemBonus.text = data.Gem[nextTier].ToString();
+			m_LabelDescription.text = string.Format(data.Description, data.RequireQuantity[nextTier]);
 			bool enough = SelfNoteLogic.IsEnoughAchi(Tag);
 			// The gift icon is dimmed to half alpha until the requirement for the current tier is
 			// met.
