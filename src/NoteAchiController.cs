@@ -67,9 +67,8 @@ public class NoteAchiController : SSController {
     }
     private void OnAchiTap(NoteAchi achi){
 
-        SoundManager.Instance.PlaySE("seBtn", 1);
-        var tag = achi.Tag;
-        SelfNoteLogic.TakeBonus(tag);
+        SoundManager.Instance.PlaySE(SE.BUTTON, 1);
+        SelfNoteLogic.TakeBonus(achi.Tag);
         
     }
     private void OnTakeGemFromAchi(int gem){

@@ -7,8 +7,7 @@ public class NoteCarPage : NotePage<StoreCarData>
 {
 	protected override bool IsUnlock(string id)
 	{
-		int idInt = int.Parse(id);
-		if(idInt <= SelfShopLogic.Shop.CarLevel)
+		if(int.Parse(id) <= SelfShopLogic.Shop.CarLevel)
 		{
 			return true;
 		}

@@ -55,7 +55,7 @@ public class NoteController : SSController
 	private void OnBookTap(string id)
 	{
 		int index = int.Parse(id);
-		SoundManager.Instance.PlaySE("seBtn", 1f);
+		SoundManager.Instance.PlaySE(SE.BUTTON, 1f);
 		SET_NEW[index](false);
 		this.Set();
 		SceneManager.Instance.SubScene(BOOKS[index]);

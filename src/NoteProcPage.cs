@@ -5,8 +5,7 @@ public class NoteProcPage : NotePage<ProcData>
 {
     protected override bool IsUnlock(string id)
     {
-        int idInt = int.Parse(id);
-        if(idInt <= SelfProcLogic.Procs.ProcLevel)
+        if(int.Parse(id) <= SelfProcLogic.Procs.ProcLevel)
         {
             return true;
         }

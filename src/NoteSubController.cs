@@ -68,24 +68,24 @@ public class NoteSubController<T> : SSController where T : BasicData
         foreach(T t in list)
         {
             // Items fill pages in order, so item 4 starts page 1 when there are 4 per page.
-            int p = (int)(i / ItemInPage());
-            if(pages[p] == null)
+            int page = i / ItemInPage();
+            if(pages[page] == null)
             {
-                pages[p] = new List<T>();
+                pages[page] = new List<T>();
             }
-            pages[p].Add(t);
+            pages[page].Add(t);
             i++;
         }
-        m_PageManager.SetAsync(OnProcessorLoaded, pages);
+        m_PageManager.SetAsync(OnPagesLoaded, pages);
     }
 
-    void OnProcessorLoaded()
+    void OnPagesLoaded()
     {
     }
 
     void OnPageChange(int page)
     {
-        SoundManager.Instance.PlaySE("se-btn-note-next");
+        SoundManager.Instance.PlaySE(SE.NOTE_PAGE_CHANGE);
         // The label is 1-based: page index 0 shows "1/N".
         m_LabelCount.text = (page + 1) + "/" + m_PageManager.Pages.Count;
     }
