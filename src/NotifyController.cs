@@ -29,7 +29,7 @@ public class NotifyController : SSController
 
 	private void OnOkTap()
 	{
-		SoundManager.Instance.PlaySE("seBtn", 1f);
+		SoundManager.Instance.PlaySE(SE.BUTTON, 1f);
 		SceneManager.Instance.Close(false);
 	}
 }

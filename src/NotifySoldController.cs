@@ -30,15 +30,14 @@ public class NotifySoldController : SSController
     /// </summary>
     public override void OnSet (object data)
     {
-        PopUpData p = (PopUpData)data;
-        NotifySoldMessage d = (NotifySoldMessage)p.Data;
+        PopUpData popUpData = (PopUpData)data;
+        NotifySoldMessage message = (NotifySoldMessage)popUpData.Data;
 
-        m_Gold = d.Gold;
+        m_Gold = message.Gold;
 
 		// The localized text is a format string; {0} receives the gold total, e.g. 120 gives
 		// "...120...".
-		string t = string.Format(d.Text, m_Gold);
-		m_Label.text = t;
+		m_Label.text = string.Format(message.Text, m_Gold);
     }
 
     /// <summary>
@@ -47,17 +46,16 @@ public class NotifySoldController : SSController
     /// </summary>
     public override void OnSetAdding(object data)
     {
-        PopUpData p = (PopUpData)data;
-        NotifySoldMessage d = (NotifySoldMessage)p.Data;
-        m_Gold += d.Gold;
+        PopUpData popUpData = (PopUpData)data;
+        NotifySoldMessage message = (NotifySoldMessage)popUpData.Data;
+        m_Gold += message.Gold;
 
-        string t = string.Format(d.Text, m_Gold);
-        m_Label.text = t;
+        m_Label.text = string.Format(message.Text, m_Gold);
     }
    
     private void OnOkTap()
     {
-        SoundManager.Instance.PlaySE("seBtn", 1.0f);
+        SoundManager.Instance.PlaySE(SE.BUTTON, 1.0f);
 		SceneManager.Instance.Close(false);
     }
 

@@ -14,7 +14,7 @@ public class PopUp
 	/// </summary>
 	public static void Notify(string text, string image = "img-error")
 	{
-		SceneManager.Instance.PopUp("Notify", new NotifyData(text, image), null, null);
+		SceneManager.Instance.PopUp(SceneName.NOTIFY, new NotifyData(text, image), null, null);
 	}
 
 	public static void NotifyMapNoGem(string text)
@@ -56,10 +56,9 @@ public class PopUp
 	{
 		// The OK callback is set through the pop-up's setup callback; onCancelTap is never set
 		// here, so a cached controller keeps any earlier one.
-		SceneManager.Instance.PopUp("Confirm", new NotifyData(text, image), delegate(SSController ctrl)
+		SceneManager.Instance.PopUp(SceneName.CONFIRM, new NotifyData(text, image), delegate(SSController ctrl)
 		{
-			ConfirmController confirmController = (ConfirmController)ctrl;
-			confirmController.onOkTap = onOkTap;
+			((ConfirmController)ctrl).onOkTap = onOkTap;
 		}, null);
 	}
 
@@ -91,29 +90,28 @@ public class PopUp
 
 	public static void NotifySold(int gold, PopUp.OnOkTapSold onOkTap = null)
 	{
-		NotifySoldMessage data = new NotifySoldMessage(gold);
+		NotifySoldMessage message = new NotifySoldMessage(gold);
 		// Sold notice: the flags passed differ from the level-up pop-up's.
-		PopUpData data2 = new PopUpData(data, true, false);
+		PopUpData popUpData = new PopUpData(message, true, false);
 		// The callback is given as the fourth PopUp argument, unlike Confirm, which uses the
 		// third.
-		SceneManager.Instance.PopUp("NotifySold", data2, null, delegate(SSController ctrl)
+		SceneManager.Instance.PopUp(SceneName.NOTIFY_SOLD, popUpData, null, delegate(SSController ctrl)
 		{
-			NotifySoldController obj = (NotifySoldController)ctrl;
+			NotifySoldController controller = (NotifySoldController)ctrl;
 			if (onOkTap != null)
 			{
-				onOkTap(obj);
+				onOkTap(controller);
 			}
 		});
 	}
 
 	public static void NekoLevelUp(NekoType nekoType)
 	{
-		PopUpData data = new PopUpData(nekoType, false, true);
-		SceneManager.Instance.PopUp("NekoLevelUp", data, null, null);
+		SceneManager.Instance.PopUp(SceneName.NEKO_LEVEL_UP, new PopUpData(nekoType, false, true), null, null);
 	}
 
 	public static void Tutorial()
 	{
-		SceneManager.Instance.PopUp("Tutorial", null, null, null);
+		SceneManager.Instance.PopUp(SceneName.TUTORIAL, null, null, null);
 	}
 }
