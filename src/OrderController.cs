@@ -37,25 +37,24 @@ public class OrderController : SSController
 		}
 		this.m_List.Clear();
 		this.m_Data = (ShopOrder)data;
-		OrderData byId = Order.GetById(SelfOrderLogic.Orders.ListOrder[this.m_Data.SlotId].Id);
-		int count = byId.FoodId.Count;
+		OrderData order = Order.GetById(SelfOrderLogic.Orders.ListOrder[this.m_Data.SlotId].Id);
+		int count = order.FoodId.Count;
 		for (int i = 0; i < count; i++)
 		{
-			string text = byId.FoodId[i];
-			long current = SelfTruckLogic.FoodQuantity(text);
-			int require = byId.FoodQuantity[i];
-			this.CreateItem(text, require, current);
+			string foodId = order.FoodId[i];
+			long current = SelfTruckLogic.FoodQuantity(foodId);
+			int require = order.FoodQuantity[i];
+			this.CreateItem(foodId, require, current);
 		}
 		this.m_Grid.Reposition();
-		string text2 = byId.Price.ToString();
 		// Price followed by the localized suffix, e.g. a price of 120 shows "120" plus the "G GET"
 		// text.
-		this.m_LabelGet.text = text2 + Global.L("G GET");
+		this.m_LabelGet.text = order.Price.ToString() + Global.L("G GET");
 	}
 
 	private void OnOkTap()
 	{
-		SoundManager.Instance.PlaySE("seBtn", 1f);
+		SoundManager.Instance.PlaySE(SE.BUTTON, 1f);
 		// The popup closes before the sale is tried; success or the error is reported by a
 		// separate notification.
 		SceneManager.Instance.Close(false);
@@ -72,13 +71,13 @@ public class OrderController : SSController
 
 	private void OnCancelTap()
 	{
-		SoundManager.Instance.PlaySE("se-btn-close", 1f);
+		SoundManager.Instance.PlaySE(SE.BUTTON_CLOSE, 1f);
 		SceneManager.Instance.Close(false);
 	}
 
 	private void OnGiveUpTap()
 	{
-		SoundManager.Instance.PlaySE("se-btn-close", 1f);
+		SoundManager.Instance.PlaySE(SE.BUTTON_CLOSE, 1f);
 		SceneManager.Instance.Close(true);
 		PopUp.ConfirmGiveUpOrder(Global.L("ARE_YOU_SURE_GIVE_UP_ORDER"), delegate
 		{
@@ -93,13 +92,13 @@ public class OrderController : SSController
 
 	private OrderItem CreateItem(string foodId, int require, long current)
 	{
-		GameObject gameObject = UnityEngine.Object.Instantiate(this.m_OrderItemPrefab) as GameObject;
-		OrderItem component = gameObject.GetComponent<OrderItem>();
-		component.Set(foodId, require, current);
-		gameObject.transform.parent = this.m_Grid.transform;
-		gameObject.transform.localScale = Vector3.one;
-		gameObject.transform.localPosition = Vector3.zero;
-		this.m_List.Add(component);
-		return component;
+		GameObject itemObject = UnityEngine.Object.Instantiate(this.m_OrderItemPrefab) as GameObject;
+		OrderItem item = itemObject.GetComponent<OrderItem>();
+		item.Set(foodId, require, current);
+		itemObject.transform.parent = this.m_Grid.transform;
+		itemObject.transform.localScale = Vector3.one;
+		itemObject.transform.localPosition = Vector3.zero;
+		this.m_List.Add(item);
+		return item;
 	}
 }

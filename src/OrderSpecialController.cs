@@ -54,21 +54,19 @@ public class OrderSpecialController : SSController
 			UnityEngine.Object.Destroy(item.gameObject);
 		}
 		this.m_List.Clear();
-		OrderSpecialData byId = OrderSpecial.GetById(SelfOrderLogic.Orders.OrderSpecial.Id);
-		SelfOrderSpecial orderSpecial = SelfOrderLogic.Orders.OrderSpecial;
-		int remainTime = orderSpecial.RemainTime;
+		OrderSpecialData order = OrderSpecial.GetById(SelfOrderLogic.Orders.OrderSpecial.Id);
 		// Filled now so the label shows the remaining time before the first timer update.
-		this.SetLabelTime(remainTime);
-		int count = byId.FoodId.Count;
+		this.SetLabelTime(SelfOrderLogic.Orders.OrderSpecial.RemainTime);
+		int count = order.FoodId.Count;
 		for (int i = 0; i < count; i++)
 		{
-			string text = byId.FoodId[i];
-			long current = SelfTruckLogic.FoodQuantity(text);
-			int require = byId.FoodQuantity[i];
-			this.CreateItem(text, require, current);
+			string foodId = order.FoodId[i];
+			long current = SelfTruckLogic.FoodQuantity(foodId);
+			int require = order.FoodQuantity[i];
+			this.CreateItem(foodId, require, current);
 		}
 		this.m_Grid.Reposition();
-		this.m_LabelGet.text = byId.Price.ToString() + Localization.instance.Get("G GET");
+		this.m_LabelGet.text = order.Price.ToString() + Localization.instance.Get("G GET");
 		this.AddDelegate();
 	}
 
@@ -79,7 +77,7 @@ public class OrderSpecialController : SSController
 
 	private void OnOkTap()
 	{
-		SoundManager.Instance.PlaySE("seBtn", 1f);
+		SoundManager.Instance.PlaySE(SE.BUTTON, 1f);
 		SceneManager.Instance.Close(false);
 		DataError dataError = SelfOrderLogic.FinishSpecial();
 		if (dataError == DataError.NO_ERROR)
@@ -94,20 +92,20 @@ public class OrderSpecialController : SSController
 
 	private void OnCancelTap()
 	{
-		SoundManager.Instance.PlaySE("se-btn-close", 1f);
+		SoundManager.Instance.PlaySE(SE.BUTTON_CLOSE, 1f);
 		SceneManager.Instance.Close(false);
 	}
 
 	private OrderItem CreateItem(string foodId, int require, long current)
 	{
-		GameObject gameObject = UnityEngine.Object.Instantiate(this.m_OrderItemPrefab) as GameObject;
-		OrderItem component = gameObject.GetComponent<OrderItem>();
-		component.Set(foodId, require, current);
-		gameObject.transform.parent = this.m_Grid.transform;
-		gameObject.transform.localScale = Vector3.one;
-		gameObject.transform.localPosition = Vector3.zero;
-		this.m_List.Add(component);
-		return component;
+		GameObject itemObject = UnityEngine.Object.Instantiate(this.m_OrderItemPrefab) as GameObject;
+		OrderItem item = itemObject.GetComponent<OrderItem>();
+		item.Set(foodId, require, current);
+		itemObject.transform.parent = this.m_Grid.transform;
+		itemObject.transform.localScale = Vector3.one;
+		itemObject.transform.localPosition = Vector3.zero;
+		this.m_List.Add(item);
+		return item;
 	}
 
 	private void OnSpecialTimeOut()
