@@ -39,36 +39,36 @@ public class PreStoryController : SSController
 
 	private void OnCloseTap()
 	{
-		SoundManager.Instance.PlaySE("se-btn-close", 1f);
+		SoundManager.Instance.PlaySE(SE.BUTTON_CLOSE, 1f);
 		SceneManager.Instance.Close(true);
 	}
 
 	private void CreateItem(string storyId)
 	{
-		int num = int.Parse(storyId);
-		GameObject gameObject = UnityEngine.Object.Instantiate(this.m_PreStoryItemPrefab) as GameObject;
+		int level = int.Parse(storyId);
+		GameObject itemObject = UnityEngine.Object.Instantiate(this.m_PreStoryItemPrefab) as GameObject;
 		// Two-digit suffix, e.g. level 3 gives "03", keeps name order equal to level order up to
 		// 99.
-		gameObject.name += num.ToString("D2");
-		Transform transform = gameObject.transform;
-		transform.parent = this.m_GridContainer.transform;
-		transform.localScale = Vector3.one;
-		transform.localRotation = Quaternion.identity;
-		transform.localPosition = Vector3.zero;
-		PreStoryItem component = gameObject.GetComponent<PreStoryItem>();
-		component.Set(storyId);
+		itemObject.name += level.ToString("D2");
+		Transform itemTransform = itemObject.transform;
+		itemTransform.parent = this.m_GridContainer.transform;
+		itemTransform.localScale = Vector3.one;
+		itemTransform.localRotation = Quaternion.identity;
+		itemTransform.localPosition = Vector3.zero;
+		PreStoryItem item = itemObject.GetComponent<PreStoryItem>();
+		item.Set(storyId);
 		// Destroying items on the next OnSet discards this subscription too.
-		component.onMiruTap += new PreStoryItem.OnMiruTapDelegate(this.OnMiruTap);
-		this.m_List.Add(component);
+		item.onMiruTap += new PreStoryItem.OnMiruTapDelegate(this.OnMiruTap);
+		this.m_List.Add(item);
 	}
 
 	private void OnMiruTap(string storyId)
 	{
-		SoundManager.Instance.PlaySE("seBtn", 1f);
-		int num = int.Parse(storyId);
+		SoundManager.Instance.PlaySE(SE.BUTTON, 1f);
+		int level = int.Parse(storyId);
 		// The finish handler is added when the story popup opens and removed when it closes, so
 		// the story controller holds no link to this list afterwards.
-		SceneManager.Instance.PopUp("Story", new StoryData(SelfShopLogic.MaxStoryIndexPrev(num), SelfShopLogic.MaxStoryIndex(num)), delegate(SSController ctrl)
+		SceneManager.Instance.PopUp(SceneName.STORY, new StoryData(SelfShopLogic.MaxStoryIndexPrev(level), SelfShopLogic.MaxStoryIndex(level)), delegate(SSController ctrl)
 		{
 			((StoryController)ctrl).onFinishStory += new StoryController.OnFinishStoryDelegate(this.OnFinishStory);
 		}, delegate(SSController ctrl)

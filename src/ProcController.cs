@@ -151,7 +151,7 @@ public class ProcController : SSController {
 	}
 
 	private void OnProcTap(string procId) {
-		SoundManager.Instance.PlaySE("seBtn");
+		SoundManager.Instance.PlaySE(SE.BUTTON);
 		SceneManager.Instance.SubScene(SceneName.PROC_MAKE, procId);
 	}
 
@@ -164,7 +164,7 @@ public class ProcController : SSController {
 			PopUp.Notify(Global.L(error), "img-error");
 			return;
 		}
-		SoundManager.Instance.PlaySE("seBtn");
+		SoundManager.Instance.PlaySE(SE.BUTTON);
 		EventManager.ShakeMenuShop();
 		SetFoods();
 		// All the kitchen's food is in the truck: the tutorial's wait for it (step 19) is done.

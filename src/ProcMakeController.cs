@@ -69,12 +69,11 @@ public class ProcMakeController : SSController
 
     void SetInfo()
     {
-        string procId = ProcId;
-        RecipeData r = Recipe.GetById(procId);
-        FoodData f = Food.GetById(r.FoodId);
+        RecipeData recipe = Recipe.GetById(ProcId);
+        FoodData food = Food.GetById(recipe.FoodId);
 
-        m_FoodName.text = f.Name;
-        int price = SelfShopLogic.Price(f, SelfMoveLogic.IsMovingNow());
+        m_FoodName.text = food.Name;
+        int price = SelfShopLogic.Price(food, SelfMoveLogic.IsMovingNow());
         // "N0" adds group separators, so 1200 shows as "1,200円".
         m_FoodPrice.text = price.ToString("N0") + "円";
     }
@@ -86,13 +85,13 @@ public class ProcMakeController : SSController
 
     void OnCloseTap()
     {
-        SoundManager.Instance.PlaySE("se-btn-close");
+        SoundManager.Instance.PlaySE(SE.BUTTON_CLOSE);
         SceneManager.Instance.CloseSubScene();
     }
 
     void OnInstantTap()
     {
-        SoundManager.Instance.PlaySE("seBtn");
+        SoundManager.Instance.PlaySE(SE.BUTTON);
         int gem;
         int time;
         DataError error = SelfProcLogic.GetGemToInstantMakeFood(ProcId, out time, out gem);
@@ -113,12 +112,12 @@ public class ProcMakeController : SSController
                 m_InstantUsed = false;
                 PopUp.ConfirmProcNoGem(Global.L(error), delegate()
                 {
-                	SceneManager.Instance.PopUp("GemStore");
+                	SceneManager.Instance.PopUp(SceneName.GEM_STORE);
                 });
             }
             else
             {
-                SoundManager.Instance.PlaySE("se-nyancoin-use");
+                SoundManager.Instance.PlaySE(SE.GEM_USE);
                 GoogleAnalytics.SendEvent(
 					Localization.instance.Get("action"),
 					Localization.instance.Get("ga_instant_make_food"),
@@ -147,7 +146,7 @@ public class ProcMakeController : SSController
 
     void OnPlusTap()
     {
-        SoundManager.Instance.PlaySE("seBtn");
+        SoundManager.Instance.PlaySE(SE.BUTTON);
         int gem = SelfProcLogic.NextLevelProcGem(procId);
         // A price of zero gets its own free-upgrade message.
         string plusMessage = gem == 0 ? Global.L("do you want to buy it is free") : Global.L("do you want to buy plus with gem", gem);
@@ -162,7 +161,7 @@ public class ProcMakeController : SSController
             {
                 PopUp.ConfirmProcNoGem(Global.L(error), delegate()
                 {
-                    SceneManager.Instance.PopUp("GemStore");
+                    SceneManager.Instance.PopUp(SceneName.GEM_STORE);
                 });
             }
         });
@@ -173,7 +172,7 @@ public class ProcMakeController : SSController
         if(this.procId == procId)
         {
 			// A confirm popup still open for this kitchen is closed once its food is done.
-			if(SceneManager.Instance.IsSceneActive("Confirm"))
+			if(SceneManager.Instance.IsSceneActive(SceneName.CONFIRM))
 			{
 				SceneManager.Instance.Close(true);
 			}

@@ -47,8 +47,7 @@ public class ProcMakeFood : MonoBehaviour
         }
         m_Data = data;
 
-        RecipeData rd = Recipe.GetById(procId);
-        FoodId = rd.FoodId;
+        FoodId = Recipe.GetById(procId).FoodId;
         if(m_Data == null)
         {
             SetDefaultTimeLabel();
@@ -141,18 +140,18 @@ public class ProcMakeFood : MonoBehaviour
         m_Sprite.spriteName = Global.FoodSpriteNameById(FoodId);
     }
 
-    void SetShowHide(float a)
+    void SetShowHide(float alpha)
     {
 		if(m_TimeLabel != null)
 		{
-			m_Sprite.alpha = a;
-			m_TimeLabel.alpha = a;
+			m_Sprite.alpha = alpha;
+			m_TimeLabel.alpha = alpha;
 		}
 		else
 		{
 			// Without a time label only full alpha counts as visible; any other value hides the
 			// sprite.
-			m_Sprite.gameObject.SetActive(a == 1.0f);
+			m_Sprite.gameObject.SetActive(alpha == 1.0f);
 		}
     }
 

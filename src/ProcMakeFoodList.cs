@@ -28,14 +28,14 @@ public class ProcMakeFoodList : MonoBehaviour
 
     public void Set(SelfProc data)
     {
-		foreach(ProcMakeFood list in m_List)
+		foreach(ProcMakeFood food in m_List)
 		{
-			list.transform.parent = null;
-			GameObject.Destroy(list.gameObject);
+			food.transform.parent = null;
+			GameObject.Destroy(food.gameObject);
 		}
         m_List.Clear();
 
-		string procId = data.Id as string;
+		string procId = data.Id;
 
         // ProcLevel decides how many slots there are. Slots past the end of ListRecipe are left
         // empty.
