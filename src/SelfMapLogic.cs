@@ -147,10 +147,9 @@ public class SelfMapLogic {
 			m_Map.ListWaitingMat.Remove(mat);
 			
 			// lưu trữ và kích hoạt sự kiện (xem hệ thống truck để biết chính xác)
-			bool fever = isMoving;
 				// The material is rolled only when it arrives, using the fever table while moving,
 				// so the "-1" placeholder is never stored in ListMat.
-				mat.Id = RandomMatId(teleData, fever);
+				mat.Id = RandomMatId(teleData, isMoving);
 				// Adds to ListMat directly, without the capacity check AddMat applies.
 				DataExtention.AddValue(m_Map.ListMat, mat.Id, 1);
 
@@ -224,19 +223,19 @@ public class SelfMapLogic {
 	private static int GetTimeFull(StoreBagData data) {
 
 		float nekoP = 0f;
-		float teleP = 0f;
-		GetProbability(out nekoP, out teleP);
+		float moveP = 0f;
+		GetProbability(out nekoP, out moveP);
 
 		// The movement bonus only shortens the fill time while the player is actually moving.
 		if (!SelfMoveLogic.IsMovingNow()) {
-			teleP = 0f;
+			moveP = 0f;
 		}
 
 		// Both reductions are summed and the result is floored at 10%, e.g. neko 0.5 and move 0.6
 		// give 0.1, so a 3600 s bag still takes 360 s.
-		float p = 1f - nekoP - teleP;
-		if (p < 0.1f) {
-			p = 0.1f;
+		float p = 1f - nekoP - moveP;
+		if (p < Global.MIN_SPEED_REMAIN) {
+			p = Global.MIN_SPEED_REMAIN;
 		}
 
 		return Mathf.RoundToInt(data.TimeFull * p);
@@ -283,8 +282,7 @@ public class SelfMapLogic {
 			}
 			
 			// mat ko quan tâm lắm
-			string matId = "-1";
-			m_Map.ListWaitingMat.Add(new SelfMat(matId, t));
+			m_Map.ListWaitingMat.Add(new SelfMat("-1", t));
 		}
 	}
 	
@@ -334,8 +332,7 @@ public class SelfMapLogic {
 		}
 		
 		// add vào số lượng hiện hành
-		int q = MatQuantity(matId);
-		m_Map.ListMat[matId] = q + quantity;
+		m_Map.ListMat[matId] = MatQuantity(matId) + quantity;
 		return DataError.NO_ERROR;
 	}
 	
@@ -344,8 +341,7 @@ public class SelfMapLogic {
 	public static DataError RemoveMat(string matId, int quantity) {
 		
 		// số lượng hiện tại đủ ko
-		int q = MatQuantity(matId);
-		int newQuantity = q - quantity;
+		int newQuantity = MatQuantity(matId) - quantity;
 		// Quantities never go negative; an oversized removal changes nothing.
 		if (newQuantity < 0) {
 			return DataError.QUANTITY_MINUS;
@@ -554,18 +550,18 @@ public class SelfMapLogic {
 
 
 	// lấy km hiện tại
-	public static float GetCurrentKm(System.DateTime c) {
+	public static float GetCurrentKm(System.DateTime cur) {
 
 		// nếu đang fever
 		if (SelfMoveLogic.IsFeverNow()) {
 			
 			// base
-			System.DateTime s = SelfMoveLogic.Moving.StartTime;
-			System.DateTime f = SelfMoveLogic.Moving.FinishTime;
+			System.DateTime start = SelfMoveLogic.Moving.StartTime;
+			System.DateTime finish = SelfMoveLogic.Moving.FinishTime;
 			
 			// tính số giây cần thiết
-			double tUsed = (f - s).TotalSeconds;
-			double remain = (f - c).TotalSeconds;
+			double tUsed = (finish - start).TotalSeconds;
+			double remain = (finish - cur).TotalSeconds;
 			// During fever the gauge drains linearly from the maximum at StartTime to zero at
 			// FinishTime.
 			return (float)(remain / tUsed * Default.DEFAULT_MAX_FEVER);
@@ -664,13 +660,13 @@ public class SelfMapLogic {
 		}
 
 		// lấy giá
-		float gemPerMinine = Instant.GEM_INSTANT_FULL_BAG;
+		float gemPerMinute = Instant.GEM_INSTANT_FULL_BAG;
 
 		// do lấy thời gian lộn ngược nên phải trừ đều ra
 		int m = (totalRemainSecond-1) / 60 + 1;
 
 		// gem chỉ phải trả cho m-1
-		totalGem = (int)(gemPerMinine * (m-1)) + 1;
+		totalGem = (int)(gemPerMinute * (m-1)) + 1;
 		return DataError.NO_ERROR;
 	}
 
