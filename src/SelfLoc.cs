@@ -56,7 +56,6 @@ public class SelfLoc {
 	/// </summary>
 	public static float operator -(SelfLoc l1, SelfLoc l2) {
 
-		float distance = Mathf.Sqrt(Mathf.Pow(l1.X - l2.X, 2) + Mathf.Pow(l1.Y - l2.Y, 2));
-		return distance;
+		return Mathf.Sqrt(Mathf.Pow(l1.X - l2.X, 2) + Mathf.Pow(l1.Y - l2.Y, 2));
 	}
 }

@@ -51,11 +51,10 @@ public class SelfMat {
 	public int NextSeconds(int count) {
 
 		// trả lại giá trị
-		int usedCount = count;
 		int returnCount = 0;
-		if (RemainTime >= usedCount) {
-			RemainTime -= usedCount;
-			returnCount = usedCount;
+		if (RemainTime >= count) {
+			RemainTime -= count;
+			returnCount = count;
 		}
 		else {
 			returnCount = RemainTime;
