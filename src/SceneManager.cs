@@ -25,8 +25,7 @@ public class SceneManager : SSTutorialSceneManager {
 	private void LoadFirstScene () {
 		// A missing key defaults to 1, so a fresh install counts as a first play. The flag is
 		// saved before the story starts, so the story plays only once even if it is interrupted.
-		int played = PlayerPrefs.GetInt(KEY_IS_FIRST_PLAY, 1);
-		if (played == 1) {
+		if (PlayerPrefs.GetInt(KEY_IS_FIRST_PLAY, 1) == 1) {
 			PlayerPrefs.SetInt(KEY_IS_FIRST_PLAY, 0);
 			PlayerPrefs.Save();
 			

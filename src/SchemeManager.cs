@@ -140,8 +140,7 @@ public class SchemeManager : MonoBehaviour
 
 						int time = PlayerPrefs.GetInt (bonusType + sourceAppBundleId, -1);
 						if (DateTime.Now.DayOfYear != time) {
-								string commentStr = BONUS_TEXT;
-								PopUp.Notify (string.Format (commentStr, _bonus), "img-note-jem-get");
+								PopUp.Notify (string.Format (BONUS_TEXT, _bonus), "img-note-jem-get");
 								SelfCommonLogic.UpdateGem (_bonus);
 								SelfCommonLogic.Save ();
 								_unityLog ("***********Save Pref EVERY: " + sourceAppBundleId + ", " + DateTime.Now.DayOfYear.ToString ());
@@ -158,8 +157,7 @@ public class SchemeManager : MonoBehaviour
 								int time = PlayerPrefs.GetInt (bonusType + sourceAppBundleId, -1);
 
 								if (time == -1) {
-										string commentStr = BONUS_TEXT;
-										PopUp.Notify (string.Format (commentStr, _bonus), "img-note-jem-get");
+										PopUp.Notify (string.Format (BONUS_TEXT, _bonus), "img-note-jem-get");
 										SelfCommonLogic.UpdateGem (_bonus);
 										SelfCommonLogic.Save ();
 										_unityLog ("***********Save Pref ONCE: " + sourceAppBundleId + ", " + DateTime.Now.DayOfYear.ToString ());
