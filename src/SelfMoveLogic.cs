@@ -37,10 +37,10 @@ public class SelfMoveLogic
 
 	public static void SetMoving()
 	{
-		Set("Moving");
+		Set(MoveType.Moving);
         GoogleAnalytics.SendEvent(
-            Localization.instance.Get("action"),
-            Localization.instance.Get("ga_move"),
+            Localization.instance.Get(LocalizeKey.ACTION),
+            Localization.instance.Get(LocalizeKey.GA_MOVE),
             string.Empty,
             0
         );
@@ -57,17 +57,17 @@ public class SelfMoveLogic
 		if (Moving.FeverCount != 0 &&
 			(Moving.FeverCount + 1) % (Default.DEFAULT_DELAY_TO_FEVER_SPECIAL + 1) == 0)
 		{
-			Set("FeverSpecial");
+			Set(MoveType.FeverSpecial);
 			RandomCountrySpecial();
 		}
 		else
 		{
-			Set("Fever");
+			Set(MoveType.Fever);
 			RandomCountry();
 		}
         GoogleAnalytics.SendEvent(
-            Localization.instance.Get("action"),
-             Localization.instance.Get("ga_fever"),
+            Localization.instance.Get(LocalizeKey.ACTION),
+             Localization.instance.Get(LocalizeKey.GA_FEVER),
             string.Empty,
             0
         );
@@ -228,7 +228,7 @@ public class SelfMoveLogic
     /// </summary>
     public static void SetMovingToNormal()
 	{
-		Moving.Type = "Normal";
+		Moving.Type = MoveType.Normal;
 	}
 
 	public static bool IsFeverNow()
@@ -238,18 +238,18 @@ public class SelfMoveLogic
 
 	public static bool IsFeverType()
 	{
-		return Moving.Type == "Fever"
-			|| Moving.Type == "FeverSpecial";
+		return Moving.Type == MoveType.Fever
+			|| Moving.Type == MoveType.FeverSpecial;
 	}
 
 	public static bool IsFeverNormal()
 	{
-		return Moving.Type == "Fever";
+		return Moving.Type == MoveType.Fever;
 	}
 
 	public static bool IsFeverSpecial()
 	{
-		return Moving.Type == "FeverSpecial";
+		return Moving.Type == MoveType.FeverSpecial;
 	}
 
 	public static void Save()

@@ -300,7 +300,7 @@ public class SelfShopLogic
         Shop.TotalGold += gold;
         SSSendScore.Instance.UpdateScore(Shop.TotalGold);
 
-        SelfNoteLogic.SetAchi("TotalGold", Shop.TotalGold);
+        SelfNoteLogic.SetAchi(SelfNoteLogic.ACHI_TOTAL_GOLD, Shop.TotalGold);
 
         if (onSoldFood != null)
             onSoldFood(slotId, foodId, quantity);
@@ -444,14 +444,14 @@ public class SelfShopLogic
         return cData.RandomOfList<CustomerData>();
     }
 
-    public static string GetRandomCustomerFeverByCountryId(string countryId, string moveType = "Fever")
+    public static string GetRandomCustomerFeverByCountryId(string countryId, string moveType = MoveType.Fever)
     {
-        if (moveType == "Fever")
+        if (moveType == MoveType.Fever)
         {
             CountryData data = Country.GetDataById(countryId);
             return data.FeverCustomerId.RandomOfList<string>();
         }
-        else if (moveType == "FeverSpecial")
+        else if (moveType == MoveType.FeverSpecial)
         {
             CountrySpecialData data = CountrySpecial.GetDataById(countryId);
             return data.FeverCustomerId.RandomOfList<string>();

@@ -193,7 +193,7 @@ public class SelfTruckLogic
                 SelfMapLogic.ChangeAllRemainTimeNekoLevelUp();
                 SelfMapLogic.Map.NekoLevel++;
                 
-                SelfNoteLogic.SetAchi("KuroLevel", SelfMapLogic.Map.NekoLevel);
+                SelfNoteLogic.SetAchi(SelfNoteLogic.ACHI_KURO_LEVEL, SelfMapLogic.Map.NekoLevel);
                 
                 if (onNekoMapLevelUp != null)
                     onNekoMapLevelUp();
@@ -232,7 +232,7 @@ public class SelfTruckLogic
                 SelfProcLogic.ChangeAllRemainTimeNekoLevelUp();
                 SelfProcLogic.Procs.NekoLevel++;
 
-                SelfNoteLogic.SetAchi("MikeLevel", SelfProcLogic.Procs.NekoLevel);
+                SelfNoteLogic.SetAchi(SelfNoteLogic.ACHI_MIKE_LEVEL, SelfProcLogic.Procs.NekoLevel);
                 
                 if (onNekoProcLevelUp != null)
                     onNekoProcLevelUp();
@@ -270,7 +270,7 @@ public class SelfTruckLogic
                 SelfShopLogic.ChangeAllRemainTimeNekoLevelUp();
                 SelfShopLogic.Shop.NekoLevel++;
 
-                SelfNoteLogic.SetAchi("MiroLevel", SelfShopLogic.Shop.NekoLevel);
+                SelfNoteLogic.SetAchi(SelfNoteLogic.ACHI_MIRO_LEVEL, SelfShopLogic.Shop.NekoLevel);
                 
                 if (onNekoShopLevelUp != null)
                     onNekoShopLevelUp();
