@@ -44,8 +44,8 @@ public class SelfProcs
     public Dictionary<String, System.Object> ToDict()
     {
         Dictionary<String, System.Object> dict = new Dictionary<string, object>();
-        dict[KEY_LEVEL] = (int)ProcLevel;
-        dict[KEY_NEKO_LEVEL] = (int)NekoLevel;
+        dict[KEY_LEVEL] = ProcLevel;
+        dict[KEY_NEKO_LEVEL] = NekoLevel;
         // The live dictionary is stored, not a copy.
         dict[KEY_LIST_FOOD] = ListFood;
         var dictProc = new Dictionary<String, System.Object>();

@@ -26,8 +26,8 @@ public class SelfSetting
     public Dictionary<String, System.Object> ToDict()
     {
         Dictionary<String, System.Object> dict = new Dictionary<string, object>();
-        dict[KEY_SETTING_PUSH] = (bool)IsPush;
-        dict[KEY_SETTING_BONUS] = (List<string>)GotBonuses;    
+        dict[KEY_SETTING_PUSH] = IsPush;
+        dict[KEY_SETTING_BONUS] = GotBonuses;    
  
         return dict;
     }

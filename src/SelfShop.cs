@@ -47,7 +47,7 @@ public class SelfShop
     public Dictionary<String, System.Object> ToDict()
     {        
         Dictionary<String, System.Object> dict = new Dictionary<string, object>();
-        dict[KEY_LEVEL] = (int) CarLevel;
+        dict[KEY_LEVEL] = CarLevel;
         dict[KEY_NEKO_LEVEL] = NekoLevel;
         dict[KEY_WAITING_GOLD] = WaitingGold;
         dict[KEY_TOTAL_GOLD] = TotalGold;
