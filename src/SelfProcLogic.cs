@@ -30,8 +30,7 @@ public class SelfProcLogic
         var str = PlayerPrefs.GetString(KEY_PROC_DATA);
         if (!string.IsNullOrEmpty(str))
         {
-            var dict = str.dictionaryFromJson();
-            m_Procs.FromDict(dict);
+            m_Procs.FromDict(str.dictionaryFromJson());
         }
 
         // Runs after loading so a save holding fewer stations than ProcLevel still gets every id
@@ -169,9 +168,9 @@ public class SelfProcLogic
         List<int> listMatNum = recipe.MatQuantity;
         for (int i = 0; i < listMat.Count; i++)
         {
-            var val = SelfTruckLogic.MatQuantity(listMat[i]);
-            var num = listMatNum[i];
-            if (val < num)
+            var quantityHas = SelfTruckLogic.MatQuantity(listMat[i]);
+            var quantityNeed = listMatNum[i];
+            if (quantityHas < quantityNeed)
             {
                 return false;
             }
@@ -223,7 +222,7 @@ public class SelfProcLogic
     /// <summary>
     /// The station id equals the recipe id, so each recipe has exactly one station.
     /// </summary>
-    public static DataError MakeFood(RecipeData recipe, out SelfRecipe r)
+    public static DataError MakeFood(RecipeData recipe, out SelfRecipe selfRecipe)
     {
         // Read before the recipe is queued; afterwards it would always be false.
         bool isNothingProcess = IsNoProcessing();
@@ -231,27 +230,27 @@ public class SelfProcLogic
         // A station's own level is the length of its queue.
         if (proc.ListRecipe.Count == proc.ProcLevel)
         {
-            r = null;
+            selfRecipe = null;
             return DataError.FULL_FOOD;
         }
         if (TotalRecipeAndFood() + Default.DEFAULT_QUANTITY_PROC_TO > Default.DEFAULT_PROC_TOTAL_CAPACITY) {
-            r = null;
+            selfRecipe = null;
             return DataError.FULL_FOOD_TOTAL;
         }
         if (!IsEnoughMat(recipe))
         {
-            r = null;
+            selfRecipe = null;
             return DataError.NOT_ENOUGH_MATERIAL;
         }
 
         // Materials are taken only after every check passes, so a rejected call consumes nothing.
         RemoveMat(recipe);
 
-        r = new SelfRecipe();
-        r.Id = recipe.Id;
-        r.RemainTime = GetRecipeTime(recipe);
-        var procId = r.Id;
-        m_Procs.ListProc[procId].ListRecipe.Add(r);
+        selfRecipe = new SelfRecipe();
+        selfRecipe.Id = recipe.Id;
+        selfRecipe.RemainTime = GetRecipeTime(recipe);
+        var procId = selfRecipe.Id;
+        m_Procs.ListProc[procId].ListRecipe.Add(selfRecipe);
 
         // Resets the tick clock when the queue goes from empty to one, so time spent idle is not
         // charged to the new recipe.
@@ -358,7 +357,7 @@ public class SelfProcLogic
         var next = m_Procs.ListProc[procId].ProcLevel + 1;
         var procSlot = ProcSlot.GetDataById(next.ToString());
         var ret = SelfCommonLogic.UpdateGem(-1 * procSlot.Gem);
-        if ((int)ret != 0)
+        if (ret != DataError.NO_ERROR)
             return ret;
 
         m_Procs.ListProc[procId].ProcLevel++;
@@ -389,7 +388,7 @@ public class SelfProcLogic
         }
         var procData = StoreProc.GetDataByLevel(m_Procs.ProcLevel + 1);
         var ret = SelfCommonLogic.UpdateGold(-1 * procData.Gold);
-        if ((int)ret == 0)
+        if (ret == DataError.NO_ERROR)
         {
             m_Procs.ProcLevel++;
             AutoAddProcByLevel();
@@ -408,14 +407,12 @@ public class SelfProcLogic
 
     public static NekoProcData GetLevelNekoData()
     {
-        var nekoLevel = m_Procs.NekoLevel;
-        return NekoProc.GetDataByLevel(nekoLevel);
+        return NekoProc.GetDataByLevel(m_Procs.NekoLevel);
     }
 
     public static NekoProcData GetNextLevelNekoData()
     {
-        var nekoLevel = m_Procs.NekoLevel;
-        return NekoProc.GetDataByLevel(nekoLevel + 1);
+        return NekoProc.GetDataByLevel(m_Procs.NekoLevel + 1);
     }
 
     public static bool IsNekoMaxLevel()
@@ -433,20 +430,19 @@ public class SelfProcLogic
         int totalGem = 0;
  
         DataError ret = GetGemToInstantMakeFood(procId, out totalRemainSecond, out totalGem);
-        if ((int)ret != (int)DataError.NO_ERROR){
+        if (ret != DataError.NO_ERROR){
             return ret;
         }
 
         // Gems are taken before cooking advances, so a failed payment leaves the queue untouched.
         ret = SelfCommonLogic.UpdateGem(-1* totalGem);
-        if ((int)ret != (int)DataError.NO_ERROR)
+        if (ret != DataError.NO_ERROR)
         {
             return ret;
         }
 
 
-        bool isMovingNow = SelfMoveLogic.IsMovingNow();
-        NextProc(procId, totalRemainSecond, isMovingNow);
+        NextProc(procId, totalRemainSecond, SelfMoveLogic.IsMovingNow());
         GameManager.Instance.Save();
         return DataError.NO_ERROR;        
 
