@@ -156,8 +156,7 @@ public class SelfNoteLogic
 
     private static void CheckNoNew()
     {
-        bool isNoNew = IsNoNew();
-        if (isNoNew && onHasNoNew != null)
+        if (IsNoNew() && onHasNoNew != null)
             onHasNoNew();
     }
 

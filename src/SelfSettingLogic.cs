@@ -12,8 +12,7 @@ public class SelfSettingLogic
         var str = PlayerPrefs.GetString(KEY_SETTING_DATA);
         if (!string.IsNullOrEmpty(str))
         {
-            var dict = str.dictionaryFromJson();
-            m_Setting.FromDict(dict);
+            m_Setting.FromDict(str.dictionaryFromJson());
         }
     }
 

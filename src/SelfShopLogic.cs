@@ -399,12 +399,12 @@ public class SelfShopLogic
         if (!SelfMoveLogic.IsMovingNow())
             moveP = 0.0f;
 
-        float value = 1.0f - nekoP - moveP;
-        if (value < 0.1f)
-            value = 0.1f;
+        float multi = 1.0f - nekoP - moveP;
+        if (multi < 0.1f)
+            multi = 0.1f;
 
-        int rangeFrom = Mathf.RoundToInt(food.TimeSellFrom * value);
-        int rangeTo = Mathf.RoundToInt((food.TimeSellTo + 1) * value);
+        int rangeFrom = Mathf.RoundToInt(food.TimeSellFrom * multi);
+        int rangeTo = Mathf.RoundToInt((food.TimeSellTo + 1) * multi);
         return UnityEngine.Random.Range(rangeFrom, rangeTo);
     }
 

@@ -102,8 +102,7 @@ public class SelfTruckLogic
 
     public static DataError RemoveMat(string matId, int quantity)
     {
-        DataError error = m_Truck.ListMat.RemoveValue(matId, quantity);
-        return error;
+        return m_Truck.ListMat.RemoveValue(matId, quantity);
     }
 
     public static DataError AddFood(string foodId, int quantity, bool isCount = true)
