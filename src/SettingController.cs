@@ -81,7 +81,7 @@ public class SettingController : SSController {
 	public override void Awake()
 	{
 		BgmType = Bgm.PLAY;
-		BgmName = "bgmMenu";
+		BgmName = BGM.SETTING;
 		IsCache = false;
 
 		switchersIOS.SetActive(false); 
@@ -315,23 +315,23 @@ public class SettingController : SSController {
 
 	void OnAvatarTap()
 	{
-		SoundManager.Instance.PlaySE("seBtn", 1.0f);
-		SceneManager.Instance.PopUp("ProfileSetting", null, null, null);
+		SoundManager.Instance.PlaySE(SE.BUTTON, 1.0f);
+		SceneManager.Instance.PopUp(SceneName.PROFILE_SETTING, null, null, null);
 
 		GoogleAnalytics.SendEvent(
-			Localization.instance.Get("action"),
-			Localization.instance.Get("ga_setting_avatar"),
+			Localization.instance.Get(LocalizeKey.ACTION),
+			Localization.instance.Get(LocalizeKey.GA_SETTING_AVATAR),
 			string.Empty);
 	}
 
 	void OnRankingTap()
 	{
-		SoundManager.Instance.PlaySE("seBtn", 1.0f);
+		SoundManager.Instance.PlaySE(SE.BUTTON, 1.0f);
 		Kayac.Lobi.SDK.LobiRankingBridge.PresentRanking();
 
 		GoogleAnalytics.SendEvent(
-			Localization.instance.Get("action"),
-			Localization.instance.Get("ga_setting_ranking"),
+			Localization.instance.Get(LocalizeKey.ACTION),
+			Localization.instance.Get(LocalizeKey.GA_SETTING_RANKING),
 			string.Empty);
 
 	}
@@ -339,12 +339,12 @@ public class SettingController : SSController {
 
 	void OnStoryTap()
 	{
-		SoundManager.Instance.PlaySE("seBtn", 1.0f);
-		SceneManager.Instance.PopUp("PreStory", null, null, null);
+		SoundManager.Instance.PlaySE(SE.BUTTON, 1.0f);
+		SceneManager.Instance.PopUp(SceneName.PRE_STORY, null, null, null);
 
 		GoogleAnalytics.SendEvent(
-			Localization.instance.Get("action"),
-			Localization.instance.Get("ga_setting_story"),
+			Localization.instance.Get(LocalizeKey.ACTION),
+			Localization.instance.Get(LocalizeKey.GA_SETTING_STORY),
 			string.Empty);
 	}
 
@@ -356,12 +356,12 @@ public class SettingController : SSController {
 
 	void OnHelpTap()
 	{
-		SoundManager.Instance.PlaySE("seBtn", 1.0f);
-		SceneManager.Instance.PopUp("Help", null, null, null);
+		SoundManager.Instance.PlaySE(SE.BUTTON, 1.0f);
+		SceneManager.Instance.PopUp(SceneName.HELP, null, null, null);
 
 		GoogleAnalytics.SendEvent(
-			Localization.instance.Get("action"),
-			Localization.instance.Get("ga_setting_help"),
+			Localization.instance.Get(LocalizeKey.ACTION),
+			Localization.instance.Get(LocalizeKey.GA_SETTING_HELP),
 			string.Empty);
 
 	}
@@ -401,7 +401,7 @@ public class SettingController : SSController {
 
 	void OnCloseTap()
 	{
-		SoundManager.Instance.PlaySE("se-btn-close", 1.0f);
+		SoundManager.Instance.PlaySE(SE.BUTTON_CLOSE, 1.0f);
 		SceneManager.Instance.Close(false);
 	}
 
@@ -411,36 +411,36 @@ public class SettingController : SSController {
 		GameObject item = Instantiate(m_RecommendItemPrefab) as GameObject;
 		// Zero-padded so names sort in list order, for example index 7 gives "Item_007".
 		item.name = "Item"+index.ToString("_000");
-		RecommendItem param = item.GetComponent<RecommendItem>();
-		param.Set(id.ToString());
-		param.onTap += OnRecommendItemTap;
+		RecommendItem recommendItem = item.GetComponent<RecommendItem>();
+		recommendItem.Set(id.ToString());
+		recommendItem.onTap += OnRecommendItemTap;
 		item.transform.parent = m_RecommendContainer.transform;
 		// Reset after reparenting so the container's transform does not scale or offset the item.
 		item.transform.localScale = Vector3.one;
 		item.transform.localPosition = Vector3.zero;
-		m_List.Add(param);
+		m_List.Add(recommendItem);
 
-		return param;
+		return recommendItem;
 	}
 
 
 	void OnRecommendItemTap(RecommendItem item)
 	{
-		SoundManager.Instance.PlaySE("seBtn", 1.0f);
+		SoundManager.Instance.PlaySE(SE.BUTTON, 1.0f);
 
 		// Read before SetRecommendList destroys the tapped item; the delayed notice uses it.
 		RecommendData data = Recommend.GetDataById(item.Id);
-		DataError result = SelfSettingLogic.GetBonus(item.Id);
+		DataError error = SelfSettingLogic.GetBonus(item.Id);
 
 		// GetBonus returns NONE only on the first claim, so gems are granted and the list rebuilt
 		// once per item.
-		if (result == DataError.NO_ERROR)
+		if (error == DataError.NO_ERROR)
 		{
 			SetRecommendList();	// execute only first tap
 
 			// The gem notice waits one second before it shows.
 			StartCoroutine(WaitAndCall( delegate() {
-				PopUp.NotifyGetGem(Global.L("you got gems", data.Gem));
+				PopUp.NotifyGetGem(Global.L(LocalizeKey.YOU_GOT_GEMS, data.Gem));
 			}, 1.0f ));
 		}
 
@@ -448,9 +448,7 @@ public class SettingController : SSController {
 		{
 			// check native install
 
-			bool isCheck = CheckInstalledApp(data.AndroidPacketName);
-
-			if (!isCheck)
+			if (!CheckInstalledApp(data.AndroidPacketName))
 			{
 				// store call
 				Application.OpenURL(data.AndroidUrl);
@@ -472,7 +470,7 @@ public class SettingController : SSController {
 		int intId = int.Parse(item.Id);
 		// Id 3 gives the key "ga_recommend_03".
 		string label = Localization.instance.Get("ga_recommend_"+intId.ToString("D2"));
-		GoogleAnalytics.SendEvent(Localization.instance.Get("action"),
+		GoogleAnalytics.SendEvent(Localization.instance.Get(LocalizeKey.ACTION),
 			label,
 			string.Empty);
 
@@ -496,20 +494,20 @@ public class SettingController : SSController {
 		using(AndroidJavaObject objActivity = cls_UnityPlayer.GetStatic<AndroidJavaObject>("currentActivity"))
 		using(AndroidJavaObject objPackageManager = objActivity.Call<AndroidJavaObject>("getPackageManager"))
 		{
-			AndroidJavaObject ai = null;
+			AndroidJavaObject launchIntent = null;
 			
 			try
 			{
 				// Returns null when the package is not installed or has no launcher activity. A
 				// failed call is logged and also counts as not installed.
-				ai = objPackageManager.Call<AndroidJavaObject>("getLaunchIntentForPackage", packetName);
+				launchIntent = objPackageManager.Call<AndroidJavaObject>("getLaunchIntentForPackage", packetName);
 			}
 			catch (System.Exception e)
 			{
 				Debug.LogError(e.ToString());
 			}
 
-			if( ai == null )
+			if( launchIntent == null )
 			{
 				return false;
 			}
@@ -524,11 +522,11 @@ public class SettingController : SSController {
 		using(AndroidJavaObject objActivity = cls_UnityPlayer.GetStatic<AndroidJavaObject>("currentActivity"))
 		using(AndroidJavaObject objPackageManager = objActivity.Call<AndroidJavaObject>("getPackageManager"))
 		{
-			AndroidJavaObject ai = null;
+			AndroidJavaObject launchIntent = null;
 			
 			try
 			{
-				ai = objPackageManager.Call<AndroidJavaObject>("getLaunchIntentForPackage", packageName);
+				launchIntent = objPackageManager.Call<AndroidJavaObject>("getLaunchIntentForPackage", packageName);
 			}
 			catch (System.Exception e)
 			{
@@ -537,9 +535,9 @@ public class SettingController : SSController {
 			
 			// No intent means nothing is launched; the caller has already chosen the store URL in
 			// that case.
-			if( ai != null )
+			if( launchIntent != null )
 			{
-				objActivity.Call("startActivity", ai);
+				objActivity.Call("startActivity", launchIntent);
 			}
 		}
 	}
