@@ -31,7 +31,7 @@ public class TopController : SSController {
     public override void Awake()
     {
         BgmType = Bgm.PLAY;
-        BgmName = "bgmOp";
+        BgmName = BGM.TOP;
         IsCache = false;
         // The panel starts fully transparent, so something else has to raise its alpha before the
         // screen shows.
@@ -90,14 +90,13 @@ public class TopController : SSController {
         SetGlobalBGM();
         SoundManager.Instance.PlaySE("se-btn-start");
         SceneManager.Instance.ShowLoading();
-        SceneManager.Instance.LoadMenu("Menu");
-        SceneManager.Instance.LoadRes("Res");
+        SceneManager.Instance.LoadMenu(SceneName.MENU);
+        SceneManager.Instance.LoadRes(SceneName.RES);
 
         // On first play the tutorial map opens instead of the shop.
-        bool a = GameManager.Instance.PlayedTutorial;
-        if (a)
+        if (GameManager.Instance.PlayedTutorial)
         {
-            SceneManager.Instance.Screen("Shop", null, delegate(SSController ctrl)
+            SceneManager.Instance.Screen(SceneName.SHOP, null, delegate(SSController ctrl)
             {
                 SceneManager.Instance.HideLoading(false);
 				// The state becomes STARTED only after the target screen has loaded and the
@@ -108,7 +107,7 @@ public class TopController : SSController {
         }
         else
         {
-            SceneManager.Instance.Screen("Map", null, delegate(SSController ctrl)
+            SceneManager.Instance.Screen(SceneName.MAP, null, delegate(SSController ctrl)
             {
                 SceneManager.Instance.HideLoading(false);
 				GameManager.Instance.State = GameState.STARTED;
@@ -135,20 +134,19 @@ public class TopController : SSController {
         // When neither fever condition holds, the global BGM is left as it is.
         if(SelfMoveLogic.IsMovingNow() && SelfMoveLogic.IsFeverNormal())
         {
-            SceneManager.Instance.SetGlobalBgm("bgmFever");
+            SceneManager.Instance.SetGlobalBgm(BGM.FEVER);
         }
         if(SelfMoveLogic.IsMovingNow() && SelfMoveLogic.IsFeverSpecial())
         {
-            SceneManager.Instance.SetGlobalBgm("bgmFeverSp");
+            SceneManager.Instance.SetGlobalBgm(BGM.FEVER_SP);
         }
     }
 
     void CheckSpecial()
     {
-        bool a = SelfOrderLogic.CheckSpecialOnStart();
-        if(a)
+        if(SelfOrderLogic.CheckSpecialOnStart())
         {
-            SceneManager.Instance.PopUp("SpecialPhone");
+            SceneManager.Instance.PopUp(SceneName.SPECIAL_PHONE);
         }
     }
 
