@@ -9,7 +9,7 @@ public class SettingShareController : ShareController
     // LINEシェア文言
     protected override string MessageLine() { return CommonShare(); }
     // シェア画像のPath
-    protected override string ImagePath() { return Application.streamingAssetsPath + "/Icon-iPhone-60@2x.png"; }
+    protected override string ImagePath() { return Application.streamingAssetsPath + "/" + Global.SHARE_IMAGE_PATH; }
 
     /// <summary>
     /// Facebook, Twitter and LINE all share this one text, built from the share tag and the Android

@@ -25,7 +25,7 @@ public class SpecialPhoneController : SSController {
 	public override void OnSet(object data) {
         bool isActiveShop = true;
         if (SceneManager.Instance != null) {
-            isActiveShop = SceneManager.Instance.IsSceneActive("Shop");
+            isActiveShop = SceneManager.Instance.IsSceneActive(SceneName.SHOP);
         }
 
         m_ButtonOk.SetActive(!isActiveShop);
@@ -67,9 +67,9 @@ public class SpecialPhoneController : SSController {
 
         // Rechecks the shop state on tap instead of trusting the state from OnSet; this path
         // assumes SceneManager exists.
-        bool isActiveShop = SceneManager.Instance.IsSceneActive("Shop");
+        bool isActiveShop = SceneManager.Instance.IsSceneActive(SceneName.SHOP);
         if (!isActiveShop) {
-            SceneManager.Instance.Screen("Shop", null, null, null);
+            SceneManager.Instance.Screen(SceneName.SHOP, null, null, null);
         } else {
             SceneManager.Instance.Close(false);
         }

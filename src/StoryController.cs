@@ -37,7 +37,7 @@ public class StoryController : SSController
 	public override void Awake()
 	{
 		base.BgmType = Bgm.PLAY;
-		base.BgmName = "bgmOp";
+		base.BgmName = BGM.STORY;
 		base.IsCache = false;
 	}
 
@@ -63,8 +63,7 @@ public class StoryController : SSController
 			{
 				// Slots are 0-based but texture ids are 1-based: slot i loads id i+1.
 				int textureId = i + 1;
-				Texture2D texture2D = Resources.Load(Global.StoryTextureNameById(textureId.ToString())) as Texture2D;
-				this.m_Textures[i] = texture2D;
+				this.m_Textures[i] = Resources.Load(Global.StoryTextureNameById(textureId.ToString())) as Texture2D;
 				i++;
 			}
 		}
