@@ -6,9 +6,9 @@ public class StoryData
     public int IndexFrom;
     public int IndexTo;
 
-    public StoryData(int f, int t)
+    public StoryData(int indexFrom, int indexTo)
     {
-        IndexFrom = f;
-        IndexTo = t;
+        IndexFrom = indexFrom;
+        IndexTo = indexTo;
     }
 }

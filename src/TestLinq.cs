@@ -6,10 +6,10 @@ public class DataLinqTest
 {
 	public int level;
 	public float val;
-	public DataLinqTest(int l, float v)
+	public DataLinqTest(int level, float val)
 	{
-		level = l;
-		val = v;
+		this.level = level;
+		this.val = val;
 	}
 }
 
@@ -24,8 +24,8 @@ public class TestLinq : TestGUI {
 		};
 		// Ascending by val, so this logs keys 3, 1, 2; OrderBy is stable, so equal values would
 		// keep their original order.
-		var ss = data.OrderBy (x => x.Value.val);
-		foreach (var c in ss)
+		var sorted = data.OrderBy (x => x.Value.val);
+		foreach (var c in sorted)
 		{
 			Debug.Log(c.Key.ToString() + ":" + c.Value.val);
 		}
