@@ -27,19 +27,19 @@ namespace garbevia.LanvaRex.Utilities
         /// </summary>
         private double[] LonlatToMeters(double[] lonlat)
         {
-            double RadToDeg = PI / 180;
+            double degToRad = PI / 180;
             double lat = lonlat[1];
             // This is the Mercator form ln(tan(45° + lat/2)). It becomes infinite at ±90°, so
             // latitude must stay strictly inside that range.
-            var deg = (lat + 90) * (PI / 360);
-            var tan = Math.Tan(deg);
+            var angle = (lat + 90) * (PI / 360);
+            var tan = Math.Tan(angle);
             var log = Math.Log(tan);
-            // Dividing by RadToDeg turns the radian log into degrees, so the y value uses the same
+            // Dividing by degToRad turns the radian log into degrees, so the y value uses the same
             // /180 scaling as longitude.
-            var ret2 = log * (1 / RadToDeg);
+            var y = log * (1 / degToRad);
             return new double[2] {
                 lonlat[0] * m_OriginShift / 180,
-                ret2 * m_OriginShift / 180
+                y * m_OriginShift / 180
             };
         }
 
@@ -89,9 +89,9 @@ namespace garbevia.LanvaRex.Utilities
         /// <summary>
         /// Returns tile for given lon, lat coordinates
         /// </summary>
-        private int[] LonlatToTile(double[] xy, int zoom)
+        private int[] LonlatToTile(double[] lonlat, int zoom)
         {
-            var pixcels = LonlatToPixels(xy, zoom);
+            var pixcels = LonlatToPixels(lonlat, zoom);
             return PixelToTile(pixcels);
         }
 
