@@ -13,11 +13,11 @@ public class NoteAchiController : SSController {
         
         // These events are static, so the handlers must be removed in OnDisable or a disabled
         // controller would keep receiving claims.
-        SelfNoteLogic.onTakeGetFromAchi += this.OnTakeGemFromAchi;
+        SelfNoteLogic.onTakeGemFromAchi += this.OnTakeGemFromAchi;
         SelfNoteLogic.onNotEnoughAchi += this.OnNotEnoughAchi;
     }
     public override void OnDisable() {
-        SelfNoteLogic.onTakeGetFromAchi -= this.OnTakeGemFromAchi;
+        SelfNoteLogic.onTakeGemFromAchi -= this.OnTakeGemFromAchi;
         SelfNoteLogic.onNotEnoughAchi -= this.OnNotEnoughAchi;
 
     }

@@ -29,7 +29,7 @@ public class SelfNoteLogic
     public delegate void OnHasNoNewDelegate();
     public static OnHasNoNewDelegate onHasNoNew;
     public delegate void OnTakeGemFromAchiDelegate(int gem);
-    public static OnTakeGemFromAchiDelegate onTakeGetFromAchi;
+    public static OnTakeGemFromAchiDelegate onTakeGemFromAchi;
     public delegate void OnNotEnoughAchiDelegate();
     public static OnNotEnoughAchiDelegate onNotEnoughAchi;
 
@@ -257,8 +257,8 @@ public class SelfNoteLogic
             AchievementData achi = Achievement.GetDataByTag(tag);
             int gem = achi.Gem[Note.ListAchievement[tag]];
             SelfCommonLogic.UpdateGem(gem);
-            if (onTakeGetFromAchi != null)
-                onTakeGetFromAchi(gem);
+            if (onTakeGemFromAchi != null)
+                onTakeGemFromAchi(gem);
 
             GameManager.Instance.Save();
 

@@ -289,9 +289,9 @@ public class SelfProcLogic
             moveP = 0;
         }
         float multi = 1f - nekoP - moveP;
-        if (multi < 0.1f)
+        if (multi < Global.MIN_SPEED_REMAIN)
         {
-            multi = 0.1f;
+            multi = Global.MIN_SPEED_REMAIN;
         }
         return Mathf.RoundToInt((recipe.Time * multi));
 

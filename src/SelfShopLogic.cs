@@ -400,8 +400,8 @@ public class SelfShopLogic
             moveP = 0.0f;
 
         float multi = 1.0f - nekoP - moveP;
-        if (multi < 0.1f)
-            multi = 0.1f;
+        if (multi < Global.MIN_SPEED_REMAIN)
+            multi = Global.MIN_SPEED_REMAIN;
 
         int rangeFrom = Mathf.RoundToInt(food.TimeSellFrom * multi);
         int rangeTo = Mathf.RoundToInt((food.TimeSellTo + 1) * multi);
