@@ -215,7 +215,7 @@ public class Global
 			// even if the localization language changes later.
 			if (string.IsNullOrEmpty(m_AfterText))
 			{
-				m_AfterText = Localization.instance.Get(LocalizeKey.AFTER);
+				m_AfterText = Localization.instance.Get("after");
 			}
 			return m_AfterText;
 		}
@@ -228,7 +228,7 @@ public class Global
 		{
 			if (string.IsNullOrEmpty(m_SecondChar))
 			{
-				m_SecondChar = Localization.instance.Get(LocalizeKey.S);
+				m_SecondChar = Localization.instance.Get("s");
 			}
 			return m_SecondChar;
 		}

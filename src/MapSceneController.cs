@@ -290,7 +290,7 @@ public class MapSceneController : SSStateController<MState> {
 		// The Android texture is always used for the special trip view, whatever the platform.
 		m_FeverSpecialTexture = m_FeverSpecialTexture_Android;
 		BgmType = Bgm.PLAY;
-		BgmName = "bgmMap";
+		BgmName = BGM.MAP;
 		_instance = this;
 		IsCache = true;
 		SetMapTransparent ();
@@ -759,11 +759,11 @@ public class MapSceneController : SSStateController<MState> {
 	public void StartFever() {
 		SelfMapLogic.StartFever();
 		if (SelfMoveLogic.IsFeverNormal()) {
-			SceneManager.Instance.SetGlobalBgm("bgmFever");
+			SceneManager.Instance.SetGlobalBgm(BGM.FEVER);
 			SetMapFeverNormal();
 		}
 		if (SelfMoveLogic.IsFeverSpecial()) {
-			SceneManager.Instance.SetGlobalBgm("bgmFeverSp");
+			SceneManager.Instance.SetGlobalBgm(BGM.FEVER_SP);
 			SetMapFeverSpecial();
 		}
 		SceneManager.Instance.Screen(SceneName.ANIME, new AnimeData(AnimeType.FEVER));

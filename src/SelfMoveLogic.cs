@@ -39,8 +39,8 @@ public class SelfMoveLogic
 	{
 		Set(MoveType.Moving);
         GoogleAnalytics.SendEvent(
-            Localization.instance.Get(LocalizeKey.ACTION),
-            Localization.instance.Get(LocalizeKey.GA_MOVE),
+            Localization.instance.Get("action"),
+            Localization.instance.Get("ga_move"),
             string.Empty,
             0
         );
@@ -66,8 +66,8 @@ public class SelfMoveLogic
 			RandomCountry();
 		}
         GoogleAnalytics.SendEvent(
-            Localization.instance.Get(LocalizeKey.ACTION),
-             Localization.instance.Get(LocalizeKey.GA_FEVER),
+            Localization.instance.Get("action"),
+             Localization.instance.Get("ga_fever"),
             string.Empty,
             0
         );

@@ -319,8 +319,8 @@ public class SettingController : SSController {
 		SceneManager.Instance.PopUp(SceneName.PROFILE_SETTING, null, null, null);
 
 		GoogleAnalytics.SendEvent(
-			Localization.instance.Get(LocalizeKey.ACTION),
-			Localization.instance.Get(LocalizeKey.GA_SETTING_AVATAR),
+			Localization.instance.Get("action"),
+			Localization.instance.Get("ga_setting_avatar"),
 			string.Empty);
 	}
 
@@ -330,8 +330,8 @@ public class SettingController : SSController {
 		Kayac.Lobi.SDK.LobiRankingBridge.PresentRanking();
 
 		GoogleAnalytics.SendEvent(
-			Localization.instance.Get(LocalizeKey.ACTION),
-			Localization.instance.Get(LocalizeKey.GA_SETTING_RANKING),
+			Localization.instance.Get("action"),
+			Localization.instance.Get("ga_setting_ranking"),
 			string.Empty);
 
 	}
@@ -343,8 +343,8 @@ public class SettingController : SSController {
 		SceneManager.Instance.PopUp(SceneName.PRE_STORY, null, null, null);
 
 		GoogleAnalytics.SendEvent(
-			Localization.instance.Get(LocalizeKey.ACTION),
-			Localization.instance.Get(LocalizeKey.GA_SETTING_STORY),
+			Localization.instance.Get("action"),
+			Localization.instance.Get("ga_setting_story"),
 			string.Empty);
 	}
 
@@ -360,8 +360,8 @@ public class SettingController : SSController {
 		SceneManager.Instance.PopUp(SceneName.HELP, null, null, null);
 
 		GoogleAnalytics.SendEvent(
-			Localization.instance.Get(LocalizeKey.ACTION),
-			Localization.instance.Get(LocalizeKey.GA_SETTING_HELP),
+			Localization.instance.Get("action"),
+			Localization.instance.Get("ga_setting_help"),
 			string.Empty);
 
 	}
@@ -440,7 +440,7 @@ public class SettingController : SSController {
 
 			// The gem notice waits one second before it shows.
 			StartCoroutine(WaitAndCall( delegate() {
-				PopUp.NotifyGetGem(Global.L(LocalizeKey.YOU_GOT_GEMS, data.Gem));
+				PopUp.NotifyGetGem(Global.L("you got gems", data.Gem));
 			}, 1.0f ));
 		}
 
@@ -470,7 +470,7 @@ public class SettingController : SSController {
 		int intId = int.Parse(item.Id);
 		// Id 3 gives the key "ga_recommend_03".
 		string label = Localization.instance.Get("ga_recommend_"+intId.ToString("D2"));
-		GoogleAnalytics.SendEvent(Localization.instance.Get(LocalizeKey.ACTION),
+		GoogleAnalytics.SendEvent(Localization.instance.Get("action"),
 			label,
 			string.Empty);
 

@@ -172,7 +172,7 @@ public class ShopController : SSController {
 	/// LineUp lists the truck's foods; the one chosen goes on sale in this slot.
 	/// </summary>
 	private void OnSlotTap(string slotId) {
-		SoundManager.Instance.PlaySE("seBtn");
+		SoundManager.Instance.PlaySE(SE.BUTTON);
 		SceneManager.Instance.PopUp(SceneName.LINE_UP, slotId, (ctrl) => {
 			var controller = (LineUpController)ctrl;
 			// Attached while the popup is open only, so a food chosen for another slot later is
@@ -251,7 +251,7 @@ public class ShopController : SSController {
 			PopUp.Notify(Global.L(error), "img-error");
 			return;
 		}
-		SoundManager.Instance.PlaySE("seBtn");
+		SoundManager.Instance.PlaySE(SE.BUTTON);
 		SetSlotLabels();
 		SetGold();
 	}
@@ -288,7 +288,7 @@ public class ShopController : SSController {
 		if (error != DataError.NO_ERROR) {
 			return;
 		}
-		SoundManager.Instance.PlaySE("seBtn");
+		SoundManager.Instance.PlaySE(SE.BUTTON);
 		SelfCommonLogic.TakeOneFromWaitingGold();
 		EventManager.ShakeMenuGold();
 		SetGold();
@@ -341,7 +341,7 @@ public class ShopController : SSController {
 	/// The Order popup lists the order's foods against the truck.
 	/// </summary>
 	private void OnOrderTap(string slotId) {
-		SoundManager.Instance.PlaySE("seBtn");
+		SoundManager.Instance.PlaySE(SE.BUTTON);
 		SelfOrderLogic.SelectOrder(slotId);
 		SceneManager.Instance.PopUp(SceneName.ORDER, new ShopOrder(slotId));
 	}
@@ -380,7 +380,7 @@ public class ShopController : SSController {
 		if (SelfOrderLogic.Orders.OrderSpecial == null) {
 			return;
 		}
-		SoundManager.Instance.PlaySE("seBtn");
+		SoundManager.Instance.PlaySE(SE.BUTTON);
 		SelfOrderLogic.SelectSpecial();
 		SceneManager.Instance.PopUp(SceneName.ORDER_SPECIAL);
 	}

@@ -55,7 +55,7 @@ public class SpecialPhoneController : SSController {
 	}
 
 	private IEnumerator IERengReng() {
-		SoundManager.Instance.PlaySE("se-phone", 1f);
+		SoundManager.Instance.PlaySE(SE.PHONE, 1f);
 		yield return new WaitForSeconds(2.0f);
 		// Each ring starts a fresh coroutine rather than looping, so StopAllCoroutines is what
 		// ends the chain.
@@ -63,7 +63,7 @@ public class SpecialPhoneController : SSController {
 	}
 
 	private void OnOkTap() {
-		SoundManager.Instance.PlaySE("seBtn", 1f);
+		SoundManager.Instance.PlaySE(SE.BUTTON, 1f);
 
         // Rechecks the shop state on tap instead of trusting the state from OnSet; this path
         // assumes SceneManager exists.
@@ -76,7 +76,7 @@ public class SpecialPhoneController : SSController {
 	}
 
 	private void OnCancelTap() {
-		SoundManager.Instance.PlaySE("se-btn-close", 1f);
+		SoundManager.Instance.PlaySE(SE.BUTTON_CLOSE, 1f);
 		SceneManager.Instance.Close(false);
 	}
 }

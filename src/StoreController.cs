@@ -78,7 +78,7 @@ public class StoreController : SSController
 	/// </summary>
 	private void Buy(Func<DataError> levelUp, string gaKey, Action<MapSceneController> playOnMap)
 	{
-		SoundManager.Instance.PlaySE("seBtn", 1f);
+		SoundManager.Instance.PlaySE(SE.BUTTON, 1f);
 		PopUp.ConfirmStore(Global.L("do you want to buy"), delegate
 		{
 			DataError error = levelUp();
@@ -90,7 +90,7 @@ public class StoreController : SSController
 			GoogleAnalytics.SendEvent(Localization.instance.Get("level"), Localization.instance.Get(gaKey), string.Empty, 0L);
 			if (playOnMap == null)
 			{
-				SoundManager.Instance.PlaySE("se-store-buy", 1f);
+				SoundManager.Instance.PlaySE(SE.STORE_BUY, 1f);
 				this.Set();
 				return;
 			}

@@ -95,7 +95,7 @@ public class StoryController : SSController
 
 	public void OnNextTap()
 	{
-		SoundManager.Instance.PlaySE("seBtn", 1f);
+		SoundManager.Instance.PlaySE(SE.BUTTON, 1f);
 		this.Next();
 	}
 

@@ -88,7 +88,7 @@ public class TopController : SSController {
     {
         HideNews();
         SetGlobalBGM();
-        SoundManager.Instance.PlaySE("se-btn-start");
+        SoundManager.Instance.PlaySE(SE.BUTTON_START);
         SceneManager.Instance.ShowLoading();
         SceneManager.Instance.LoadMenu(SceneName.MENU);
         SceneManager.Instance.LoadRes(SceneName.RES);
