@@ -1,5 +1,3 @@
-using System.Runtime.CompilerServices;
-
 /// <summary>
 /// Static helpers that open the shared pop-ups with the right image for each case.
 /// </summary>
